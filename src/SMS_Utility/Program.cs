@@ -1,0 +1,20 @@
+using System;
+using System.Windows.Forms;
+
+namespace SMS_Utility
+{
+    static class Program
+    {
+        /// <summary>
+        /// 應用程式的主要進入點。
+        /// </summary>
+            [STAThread]
+            static void Main()
+            {
+                // Visual styles and text rendering must be set before the first form is created.
+                Application.EnableVisualStyles();
+                Application.SetCompatibleTextRenderingDefault(false);
+                Application.Run(new frmMain());
+            }
+    }
+}
