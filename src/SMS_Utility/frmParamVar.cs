@@ -1,6 +1,26 @@
 namespace SMS_Utility
 {
     /// <summary>
+    /// Top-level nodes of frmParam's tree, in designer order.
+    /// </summary>
+    public enum ParentNodeEnumeration
+    {
+        MAIN_PARAM_INDEX = 0,
+        LOCAL_IO_PARAM_INDEX = 1,
+        MODBUS_PARAM_INDEX = 2,
+        DEVICE_STATUS_INDEX = 3
+    }
+
+    /// <summary>
+    /// Level of the selected tree node, kept in frmParamVar.itvIndex.
+    /// </summary>
+    public enum MenuBarIndexEnumeration
+    {
+        Parent = 0,
+        Child = 1
+    }
+
+    /// <summary>
     /// Form Parameter Class.
     /// </summary>
     public class frmParamVar

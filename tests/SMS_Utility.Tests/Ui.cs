@@ -1,0 +1,158 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace SMS_Utility.Tests
+{
+    /// <summary>
+    /// Drives the program's forms as a user would, on the test's own thread: their private
+    /// controls and handlers are reached by name.
+    /// </summary>
+    static class Ui
+    {
+        const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+        /// <summary>The port of the running unit stand-in (tests/run.sh links it there).</summary>
+        public static string UnitPort
+        {
+            get { return Environment.GetEnvironmentVariable("SMS_UNIT_PORT") ?? "/tmp/sms-unit"; }
+        }
+
+        public static T Get<T>(object o, string strName)
+        {
+            return (T)o.GetType().GetField(strName, Any).GetValue(o);
+        }
+
+        public static void Call(object o, string strHandler, EventArgs e = null)
+        {
+            try
+            {
+                o.GetType().GetMethod(strHandler, Any).Invoke(o, new object[] { null, e ?? EventArgs.Empty });
+            }
+            catch (TargetInvocationException ex)
+            {
+                throw ex.InnerException;
+            }
+        }
+
+        /// <summary>Lets the message loop run until done() holds.</summary>
+        public static void Pump(Func<bool> done, int iMs = 15000)
+        {
+            Stopwatch sw = Stopwatch.StartNew();
+            while (!done())
+            {
+                Assert.True(sw.ElapsedMilliseconds < iMs, "timed out waiting for the program");
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        public static void Wait(int iMs)
+        {
+            Stopwatch sw = Stopwatch.StartNew();
+            Pump(() => sw.ElapsedMilliseconds >= iMs);
+        }
+
+        /// <summary>Sends one raw line to the unit and returns its reply.</summary>
+        public static string Ask(string strCmd)
+        {
+            frmMain.serialPort1.Write(strCmd + "\r");
+            return frmMain.serialPort1.ReadLine();
+        }
+    }
+
+    /// <summary>
+    /// Answers the modal windows the program opens while it is alive: message boxes are read
+    /// and answered with Answer; any other modal form goes to OnForm.
+    /// </summary>
+    sealed class Dialogs : IDisposable
+    {
+        public readonly List<string> Messages = new List<string>();
+        public DialogResult Answer = DialogResult.OK;
+        public Action<Form> OnForm;
+        readonly HashSet<Form> seen = new HashSet<Form>();
+        readonly System.Windows.Forms.Timer tmr = new System.Windows.Forms.Timer();
+
+        public Dialogs()
+        {
+            tmr.Interval = 50;
+            tmr.Tick += delegate { Look(); };
+            tmr.Start();
+        }
+
+        void Look()
+        {
+            foreach (Form f in new List<Form>(EnumForms()))
+            {
+                if (!f.Modal || !f.Visible || !seen.Add(f))
+                {
+                    continue;
+                }
+                if (f.GetType().Name == "MessageBoxForm")
+                {
+                    Messages.Add(Ui.Get<string>(f, "msgbox_text"));
+                    f.DialogResult = Answer;
+                }
+                else if (OnForm != null)
+                {
+                    OnForm(f);
+                }
+            }
+        }
+
+        static IEnumerable<Form> EnumForms()
+        {
+            foreach (Form f in Application.OpenForms)
+            {
+                yield return f;
+            }
+        }
+
+        public void Dispose()
+        {
+            tmr.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// A shown main window logged in on the unit stand-in, which is first reset to its factory
+    /// settings; closed and logged out at the end.
+    /// </summary>
+    class Session : IDisposable
+    {
+        public readonly frmMain Main = new frmMain();
+        public readonly Dialogs Dialogs = new Dialogs();
+
+        public Session()
+        {
+            Main.Show();
+            Login(Main, Ui.UnitPort);
+            string strReport;
+            Assert.True(new CLSSetting().setDefaultSettings(out strReport), strReport);
+        }
+
+        public static void Login(frmMain Main, string strPort)
+        {
+            Ui.Get<ComboBox>(Main, "cbPort").Text = strPort;
+            Ui.Call(Main, "btnLogin_Click");
+        }
+
+        public string Status
+        {
+            get { return Main.tsplblCmdStatus.Text; }
+        }
+
+        public void Dispose()
+        {
+            Main.Close();
+            Main.Dispose();
+            Dialogs.Dispose();
+        }
+    }
+}
