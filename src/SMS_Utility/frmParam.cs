@@ -3255,7 +3255,7 @@ namespace SMS_Utility
         public void Read_Lannotra_Modbus_Info()
         {
             string strApplicationPath = System.Windows.Forms.Application.StartupPath;
-            FileStream fs;
+            FileStream fs = null;
             string sLine;
             int iDeviceIndex = 0;
             int iWhichTypeCode = 0;
@@ -3479,6 +3479,10 @@ namespace SMS_Utility
                 // Any other failure, including a missing file, shows the stack trace. Entries read
                 // before it stay loaded.
                 MessageBox.Show(ex.StackTrace);
+            }
+            finally
+            {
+                if (fs != null) fs.Close();
             }
         }
 

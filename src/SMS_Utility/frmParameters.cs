@@ -1659,7 +1659,7 @@ namespace SMS_Utility
         public void Read_Lannotra_Modbus_Info()
         {
             string StrPath = System.Windows.Forms.Application.StartupPath;
-            FileStream fs;
+            FileStream fs = null;
             string sLine;
             int k = 0;
             int l = 0;
@@ -1889,6 +1889,10 @@ namespace SMS_Utility
             catch (Exception e)
             {
                 MessageBox.Show(e.StackTrace);
+            }
+            finally
+            {
+                if (fs != null) fs.Close();
             }
         }
 

@@ -1,0 +1,89 @@
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace SMS_Utility.Tests
+{
+    public class ParametersTests
+    {
+        /// <summary>Opens frmParameters from the menu and waits for its first read of the unit.</summary>
+        internal static frmParameters Open(Session s)
+        {
+            s.Dialogs.Messages.Clear();
+            Ui.Call(s.Main, "mnuParameters_Click");
+            frmParameters f = Ui.Get<frmParameters>(s.Main, "m_frmParameters");
+            Ui.Pump(() => s.Dialogs.Messages.Count > 0);
+            Assert.Equal(new[] { "upload success!" }, s.Dialogs.Messages);
+            return f;
+        }
+
+        internal static void Type(frmParameters f, string strBox, string strText)
+        {
+            Ui.Get<Control>(f, strBox).Text = strText;
+        }
+
+        /// <summary>Picks a catalogue device and a slave ID, then presses Add.</summary>
+        internal static void AddDevice(frmParameters f, string strName, string strSlaveID)
+        {
+            ComboBox cbMBName = Ui.Get<ComboBox>(f, "cbMBName");
+            cbMBName.SelectedIndex = cbMBName.Items.IndexOf(strName);
+            Type(f, "txtMBSlaveID", strSlaveID);
+            Ui.Call(f, "btnMBAdd_Click");
+        }
+
+        internal static ListView Devices(frmParameters f)
+        {
+            return Ui.Get<ListView>(f, "lvMB");
+        }
+
+        internal static void Write(Session s, frmParameters f)
+        {
+            s.Dialogs.Messages.Clear();
+            Ui.Call(f, "btnDownLoad_Click");
+            Assert.Equal("Send to download success!", s.Dialogs.Messages.Last());
+        }
+
+        [Fact]
+        public void ParametersReadsTheUnitAndWritesAnEditedValue()
+        {
+            using (Session s = new Session())
+            {
+                Assert.True(new CLSSetting().set04GAPN("apn.test", out _));
+                frmParameters f = Open(s);
+                Assert.Equal("apn.test", Ui.Get<Control>(f, "txtGAPN").Text);
+                Assert.Equal("9600", Ui.Get<ComboBox>(f, "cbBaudrate").Text);
+
+                Type(f, "txtStationID", "555");
+                Write(s, f);
+
+                Assert.Equal("@STAN;OK;555", Ui.Ask("@STAN"));
+            }
+        }
+
+        [Fact]
+        public void ParametersAddsUpdatesAndDeletesAModbusDevice()
+        {
+            using (Session s = new Session())
+            {
+                frmParameters f = Open(s);
+                AddDevice(f, "AO-4", "3");
+                ConfigInfo.Modbus_Data dev = f.ModbusDataList.Single();
+                Assert.Equal(new object[] { "AO-4", 3u, (byte)3, (byte)4, "[48]0~20mA" },
+                    new object[] { dev.name, dev.NameID, dev.bSlaveID, dev.bAOCount, dev.szAOType });
+                Assert.Equal("AO-4", Devices(f).Items[0].SubItems[1].Text);
+
+                Devices(f).Items[0].Selected = true;
+                Devices(f).Items[0].Focused = true;
+                Ui.Call(f, "lvMB_SelectedIndexChanged");
+                Type(f, "txtMBSlaveID", "4");
+                Ui.Call(f, "btnMbUpdate_Click");
+                Assert.Equal(4, f.ModbusDataList.Single().bSlaveID);
+                Assert.Equal("4", Devices(f).Items[0].SubItems[2].Text);
+
+                Ui.Call(f, "btnMBDel_Click");
+                Assert.Empty(f.ModbusDataList);
+                Assert.Empty(Devices(f).Items);
+            }
+        }
+    }
+}
