@@ -1320,6 +1320,7 @@ namespace SMS_Utility
             bTotal &= bStatus;
             MFrm.tspMainProgress.Value = 22;
 
+            bStatus = Setting.set01SendTime(frmMain.M_SysInfo.cSendTime, out strMem);
             bTotal &= bStatus;
             MFrm.tspMainProgress.Value = 26;                     
 
@@ -1354,6 +1355,9 @@ namespace SMS_Utility
             bTotal &= bStatus;                       
 
             bStatus = Setting.set09MBTimeOut(frmMain.M_SysInfo.cMBTimeOut, out strMem);
+            bTotal &= bStatus;
+
+            bStatus = Setting.set11Modbus(EncodeModbusCmd(), out strMem);
             bTotal &= bStatus;
             
             bStatus = Setting.set14HeartTime(frmMain.M_SysInfo.cHeartbeatTime, out strMem);

@@ -85,5 +85,26 @@ namespace SMS_Utility.Tests
                 Assert.Empty(Devices(f).Items);
             }
         }
+
+        [Fact]
+        public void ParametersWritesTheSendTimeAndTheDeviceList()
+        {
+            using (Session s = new Session())
+            {
+                frmParameters f = Open(s);
+                Type(f, "txtSendTime", "120");
+                AddDevice(f, "DIO-16", "2");
+
+                Write(s, f);
+
+                Assert.Equal("@SENDTIME;OK;120", Ui.Ask("@SENDTIME"));
+                Assert.Equal("@MBDEVICE;OK;1;DIO-16;00000001;2;0;8;0;8;0;0;0;0", Ui.Ask("@MBDEVICE"));
+                f.ModbusDataList.Clear();
+                Devices(f).Items.Clear();
+                Ui.Call(f, "btnUpLoad_Click");
+                Assert.Equal("DIO-16", f.ModbusDataList.Single().name);
+                Assert.Equal("DIO-16", Devices(f).Items[0].SubItems[1].Text);
+            }
+        }
     }
 }
