@@ -17,6 +17,8 @@ namespace SMS_Utility
         {
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
             this.MFile = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuSaveConfig = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuOpenConfig = new System.Windows.Forms.ToolStripMenuItem();
             this.MDevice = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuParam = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuParameters = new System.Windows.Forms.ToolStripMenuItem();
@@ -45,9 +47,24 @@ namespace SMS_Utility
             // 
             // MFile
             // 
+            this.MFile.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.mnuSaveConfig,
+            this.mnuOpenConfig});
             this.MFile.Enabled = false;
             this.MFile.Name = "MFile";
             this.MFile.Text = "&File";
+            // 
+            // mnuSaveConfig
+            // 
+            this.mnuSaveConfig.Name = "mnuSaveConfig";
+            this.mnuSaveConfig.Text = "&Save configuration...";
+            this.mnuSaveConfig.Click += new System.EventHandler(this.mnuSaveConfig_Click);
+            // 
+            // mnuOpenConfig
+            // 
+            this.mnuOpenConfig.Name = "mnuOpenConfig";
+            this.mnuOpenConfig.Text = "&Open configuration...";
+            this.mnuOpenConfig.Click += new System.EventHandler(this.mnuOpenConfig_Click);
             // 
             // MDevice
             // 
@@ -161,6 +178,8 @@ namespace SMS_Utility
 
         private System.Windows.Forms.MenuStrip menuStrip1;
         public System.Windows.Forms.ToolStripMenuItem MFile;
+        private System.Windows.Forms.ToolStripMenuItem mnuSaveConfig;
+        private System.Windows.Forms.ToolStripMenuItem mnuOpenConfig;
         private System.Windows.Forms.ToolStripMenuItem MDevice;
         private System.Windows.Forms.ToolStripMenuItem mnuParam;
         private System.Windows.Forms.ToolStripMenuItem mnuParameters;

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.IO;
 using System.IO.Ports;
 using System.Windows.Forms;
 using SMS_Utility.Properties;
@@ -209,6 +210,94 @@ namespace SMS_Utility
         private void mnuTime_Click(object sender, EventArgs e)
         {
             new frmTime(this).ShowDialog();
+        }
+        #endregion
+
+        #region 設定檔
+        private void mnuSaveConfig_Click(object sender, EventArgs e)
+        {
+            SaveFileDialog dlgSave = new SaveFileDialog();
+            dlgSave.Filter = "csv (*.csv)|*.csv";
+            if (dlgSave.ShowDialog() == DialogResult.OK)
+            {
+                SaveConfig(dlgSave.FileName);
+            }
+        }
+
+        private void mnuOpenConfig_Click(object sender, EventArgs e)
+        {
+            OpenFileDialog dlgOpen = new OpenFileDialog();
+            dlgOpen.Filter = "csv (*.csv)|*.csv";
+            if (dlgOpen.ShowDialog() == DialogResult.OK)
+            {
+                OpenConfig(dlgOpen.FileName);
+            }
+        }
+
+        /// <summary>
+        /// Writes the open screen's settings as the command lines RamtoMachine(true) stores, one
+        /// per line in slot order. The next Write to Device (RamtoMachine(false)) leaves save mode.
+        /// </summary>
+        public void SaveConfig(string strFile)
+        {
+            CLSSetting ScreenSetting = (m_frmParam != null) ? m_frmParam.Setting : m_frmParameters.Setting;
+
+            Array.Clear(ScreenSetting.strSaveCmd, 0, ScreenSetting.strSaveCmd.Length);
+            try
+            {
+                if (m_frmParam != null)
+                {
+                    m_frmParam.RamtoMachine(true);
+                }
+                else
+                {
+                    m_frmParameters.HMItoRam();
+                    m_frmParameters.RamtoMachine(true);
+                }
+                File.WriteAllLines(strFile, Array.FindAll(ScreenSetting.strSaveCmd, s => s != null));
+                setlblCmdStatus((uint)MainStatusEnumeration.Success, Resources.strSaveCsvSuccess);
+            }
+            catch
+            {
+                setlblCmdStatus((uint)MainStatusEnumeration.Fail, Resources.strSaveCsvFail);
+            }
+        }
+
+        /// <summary>
+        /// Reads a saved configuration into the open screen, after checking that every line is a
+        /// command.
+        /// </summary>
+        public void OpenConfig(string strFile)
+        {
+            string[] strLines;
+
+            try
+            {
+                strLines = File.ReadAllLines(strFile);
+            }
+            catch
+            {
+                setlblCmdStatus((uint)MainStatusEnumeration.Fail, Resources.strImportFail);
+                return;
+            }
+            if (Array.Exists(strLines, s => !s.StartsWith("@")))
+            {
+                setlblCmdStatus((uint)MainStatusEnumeration.Fail, Resources.strImportFormatUnMach);
+                return;
+            }
+            if (m_frmParam != null)
+            {
+                // Keeps the timer from copying the old grid cells over the lines read.
+                Global.bReadFromMachine = 1;
+                Array.ForEach(strLines, m_frmParam.Encode_Command);
+                m_frmParam.ShowRightDGV();
+                Global.bReadFromMachine = 0;
+            }
+            else
+            {
+                Array.ForEach(strLines, m_frmParameters.Encode_Command);
+            }
+            setlblCmdStatus((uint)MainStatusEnumeration.Success, Resources.strImportFinished);
         }
         #endregion
     }
