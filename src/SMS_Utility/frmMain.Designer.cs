@@ -23,6 +23,7 @@ namespace SMS_Utility
             this.mnuParam = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuParameters = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuTime = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuEvtMsg = new System.Windows.Forms.ToolStripMenuItem();
             this.statusStrip1 = new System.Windows.Forms.StatusStrip();
             this.tsplblCmdStatus = new System.Windows.Forms.ToolStripStatusLabel();
             this.tspMainProgress = new System.Windows.Forms.ToolStripProgressBar();
@@ -71,7 +72,8 @@ namespace SMS_Utility
             this.MDevice.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.mnuParam,
             this.mnuParameters,
-            this.mnuTime});
+            this.mnuTime,
+            this.mnuEvtMsg});
             this.MDevice.Enabled = false;
             this.MDevice.Name = "MDevice";
             this.MDevice.Text = "&Device";
@@ -93,6 +95,11 @@ namespace SMS_Utility
             this.mnuTime.Name = "mnuTime";
             this.mnuTime.Text = "System &time";
             this.mnuTime.Click += new System.EventHandler(this.mnuTime_Click);
+            // 
+            // mnuEvtMsg
+            // 
+            this.mnuEvtMsg.Name = "mnuEvtMsg";
+            this.mnuEvtMsg.Text = "DI &event messages";
             // 
             // statusStrip1
             // 
@@ -184,6 +191,7 @@ namespace SMS_Utility
         private System.Windows.Forms.ToolStripMenuItem mnuParam;
         private System.Windows.Forms.ToolStripMenuItem mnuParameters;
         private System.Windows.Forms.ToolStripMenuItem mnuTime;
+        private System.Windows.Forms.ToolStripMenuItem mnuEvtMsg;
         private System.Windows.Forms.StatusStrip statusStrip1;
         public System.Windows.Forms.ToolStripStatusLabel tsplblCmdStatus;
         public System.Windows.Forms.ToolStripProgressBar tspMainProgress;

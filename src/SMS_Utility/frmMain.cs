@@ -44,6 +44,11 @@ namespace SMS_Utility
         }
         #endregion
 
+        /// <summary>
+        /// The longest DI event message frmEvtMsg accepts.
+        /// </summary>
+        private const int iMaxEvtMsgLen = 70;
+
         public string strLanguage = Settings.Default.DefaultLang;
         public CLSSetting Setting = new CLSSetting();
         private bool bLogin = false;
@@ -54,6 +59,13 @@ namespace SMS_Utility
         public frmMain()
         {
             InitializeComponent();
+            for (int i = 0; i < Global.uiDIChSize; i++)
+            {
+                ToolStripMenuItem mnuDI = new ToolStripMenuItem("DI " + i);
+                mnuDI.Tag = i;
+                mnuDI.Click += new EventHandler(this.mnuDIEvtMsg_Click);
+                mnuEvtMsg.DropDownItems.Add(mnuDI);
+            }
             SetLoginState(false);
         }
 
@@ -210,6 +222,33 @@ namespace SMS_Utility
         private void mnuTime_Click(object sender, EventArgs e)
         {
             new frmTime(this).ShowDialog();
+        }
+
+        /// <summary>
+        /// Edits a DI's event message; a changed message is sent to the unit, in the hex form for
+        /// the Chinese UI languages.
+        /// </summary>
+        private void mnuDIEvtMsg_Click(object sender, EventArgs e)
+        {
+            string strReport;
+            bool bRes;
+            int iEvt = (int)((ToolStripMenuItem)sender).Tag + SystemEvtNum;
+            string strOld = EvtMsg[iEvt].cMessage;
+
+            new frmEvtMsg(this, iEvt - SystemEvtNum, iMaxEvtMsgLen).ShowDialog();
+            if (EvtMsg[iEvt].cMessage == strOld)
+            {
+                return;
+            }
+            if (strLanguage == "en")
+            {
+                bRes = Setting.set49EventMsg((uint)iEvt, EvtMsg[iEvt].cMessage, out strReport);
+            }
+            else
+            {
+                bRes = Setting.set49EventMsgU((uint)iEvt, 1, EvtMsg[iEvt].cMessage, out strReport);
+            }
+            setlblCmdStatus(bRes ? 1u : 0u, bRes ? Resources.strDownloadSuccess : Resources.strDownloadFail);
         }
         #endregion
 

@@ -25,6 +25,7 @@ namespace SMS_Utility
 
         private Button btnUpLoad;
         private Button btnDownLoad;
+        private Button btnShowSysMsg;
         private TabPage tabPage3;
         private Label label11;
         private Label label10;
@@ -258,6 +259,7 @@ namespace SMS_Utility
             this.gbCmd = new GroupBox();
             this.btnUpLoad = new Button();
             this.btnDownLoad = new Button();
+            this.btnShowSysMsg = new Button();
             this.tabControl1.SuspendLayout();
             this.tabPage3.SuspendLayout();
             this.gbLocalParam.SuspendLayout();
@@ -716,9 +718,15 @@ namespace SMS_Utility
             this.btnDownLoad.Name = "btnDownLoad";
             this.btnDownLoad.UseVisualStyleBackColor = false;
             this.btnDownLoad.Click += new EventHandler(this.btnDownLoad_Click);
+            // btnShowSysMsg
+            resources.ApplyResources(this.btnShowSysMsg, "btnShowSysMsg");
+            this.btnShowSysMsg.Name = "btnShowSysMsg";
+            this.btnShowSysMsg.UseVisualStyleBackColor = true;
+            this.btnShowSysMsg.Click += new EventHandler(this.btnShowSysMsg_Click_1);
             // frmParameters
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = AutoScaleMode.Font;
+            this.Controls.Add(this.btnShowSysMsg);
             this.Controls.Add(this.btnDownLoad);
             this.Controls.Add(this.btnUpLoad);
             this.Controls.Add(this.tabControl1);

@@ -106,5 +106,25 @@ namespace SMS_Utility.Tests
                 Assert.Equal("DIO-16", Devices(f).Items[0].SubItems[1].Text);
             }
         }
+
+        [Fact]
+        public void ParametersShowsTheSystemEventMessages()
+        {
+            using (Session s = new Session())
+            {
+                frmParameters f = Open(s);
+                string[] strShown = null;
+                s.Dialogs.OnForm = dlg =>
+                {
+                    strShown = Ui.Get<ListBox>(dlg, "lbSysEvtMsg").Items.Cast<string>().ToArray();
+                    dlg.Close();
+                };
+
+                Ui.Get<Button>(f, "btnShowSysMsg").PerformClick();
+
+                Assert.Equal(frmMain.SystemEvtNum, strShown.Length);
+                Assert.Equal("0: System event 0", strShown[0]);
+            }
+        }
     }
 }
