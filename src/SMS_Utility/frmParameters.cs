@@ -1388,6 +1388,9 @@ namespace SMS_Utility
 
             bStatus = Getting.getMachineID(out frmMain.M_SysInfo.cStationID, out strMem);
             bTotal &= bStatus;            
+
+            bStatus = Getting.getMBScantime(out frmMain.M_SysInfo.cSendTime, out frmMain.M_SysInfo.cHeartbeatTime, out strMem);
+            bTotal &= bStatus;
                       
             bStatus = Getting.getGUsername(out frmMain.M_SysInfo.cGUsername, out strMem);
             bTotal &= bStatus;

@@ -49,8 +49,10 @@ namespace SMS_Utility.Tests
             using (Session s = new Session())
             {
                 Assert.True(new CLSSetting().set04GAPN("apn.test", out _));
+                Assert.True(new CLSSetting().set01SendTime("77", out _));
                 frmParameters f = Open(s);
                 Assert.Equal("apn.test", Ui.Get<Control>(f, "txtGAPN").Text);
+                Assert.Equal("77", Ui.Get<Control>(f, "txtSendTime").Text);
                 Assert.Equal("9600", Ui.Get<ComboBox>(f, "cbBaudrate").Text);
 
                 Type(f, "txtStationID", "555");
