@@ -57,6 +57,28 @@ namespace SMS_Utility
             return strGet != null;
         }
         /// <summary>
+        /// Reads a setting of two values.
+        /// </summary>
+        private bool GetValues(string strCmd, out string strValue1, out string strValue2, out string strReport)
+        {
+            string[] strGet = GetCmd(strCmd, 2, out strReport);
+            strValue1 = (strGet == null) ? null : strGet[2];
+            strValue2 = (strGet == null) ? null : strGet[3];
+            return strGet != null;
+        }
+        /// <summary>
+        /// Reads a setting whose empty value travels as "(-CLR)", which is given back as "".
+        /// </summary>
+        private bool GetClearable(string strCmd, out string strValue, out string strReport)
+        {
+            bool bRes = GetValue(strCmd, out strValue, out strReport);
+            if (strValue == "(-CLR)")
+            {
+                strValue = "";
+            }
+            return bRes;
+        }
+        /// <summary>
         /// Reads a setting of several values; args keeps the whole split reply.
         /// </summary>
         private bool GetArgs(string strCmd, int iValues, out string[] args, out string strReport)
@@ -75,11 +97,7 @@ namespace SMS_Utility
         /// </summary>
         public bool getMBScantime(out string mID, out string mID1, out string strReport)
         {
-            string[] strGet;
-            bool bRes = GetArgs("@RTUTM", 2, out strGet, out strReport);
-            mID = bRes ? strGet[2] : null;
-            mID1 = bRes ? strGet[3] : null;
-            return bRes;
+            return GetValues("@RTUTM", out mID, out mID1, out strReport);
         }
         public bool getHeartbeatTime(out string mID, out string strReport)
         {
@@ -89,26 +107,13 @@ namespace SMS_Utility
         {
             return GetValue("@CONMETHOD", out mID, out strReport);
         }
-        /// <summary>
-        /// The "(-CLR)" token the setter sends for an empty value is given back as "".
-        /// </summary>
         public bool getGUsername(out string mID, out string strReport)
         {
-            bool bRes = GetValue("@GUSERNAME", out mID, out strReport);
-            if (mID == "(-CLR)")
-            {
-                mID = "";
-            }
-            return bRes;
+            return GetClearable("@GUSERNAME", out mID, out strReport);
         }
         public bool getGPassword(out string mID, out string strReport)
         {
-            bool bRes = GetValue("@GPASSWORD", out mID, out strReport);
-            if (mID == "(-CLR)")
-            {
-                mID = "";
-            }
-            return bRes;
+            return GetClearable("@GPASSWORD", out mID, out strReport);
         }
         public bool getGAPN(out string mID, out string strReport)
         {
@@ -229,11 +234,7 @@ namespace SMS_Utility
         /// </summary>
         public bool getSMSTime(out string strYMD, out string strHMS, out string strReport)
         {
-            string[] strGet;
-            bool bRes = GetArgs("@TIME", 2, out strGet, out strReport);
-            strYMD = bRes ? strGet[2] : null;
-            strHMS = bRes ? strGet[3] : null;
-            return bRes;
+            return GetValues("@TIME", out strYMD, out strHMS, out strReport);
         }
         /// <summary>
         /// [2] Modbus device count, [3] GPRS, [4] Ethernet, [5..14] Modbus devices 0..9, [15] SD.

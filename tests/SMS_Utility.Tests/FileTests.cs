@@ -42,7 +42,7 @@ namespace SMS_Utility.Tests
 
                 // As a user would, let the screen's timer take the shown page into memory.
                 Ui.Wait(300);
-                ParamTests.Write(s, f);
+                s.Write(f);
                 Assert.Equal("@STAN;OK;777", Ui.Ask("@STAN"));
                 Assert.Equal("@MBDEV0;OK;DIO-16;9;0;8;0;8;0;0;0;0", Ui.Ask("@MBDEV0"));
             }
@@ -62,7 +62,7 @@ namespace SMS_Utility.Tests
                 s.Main.SaveConfig(strFile);
                 Assert.Equal("The csv file is saved successfully!", s.Status);
                 // Save mode ends with the save: the next write reaches the unit.
-                ParametersTests.Write(s, f);
+                s.Write(f);
                 Assert.Equal("@STAN;OK;888", Ui.Ask("@STAN"));
                 Assert.True(new CLSSetting().setDefaultSettings(out _));
                 f.Close();
@@ -75,7 +75,7 @@ namespace SMS_Utility.Tests
                 Assert.Equal("apn.saved", Ui.Get<System.Windows.Forms.Control>(f, "txtGAPN").Text);
                 Assert.Equal(6, f.ModbusDataList.Single().bSlaveID);
 
-                ParametersTests.Write(s, f);
+                s.Write(f);
                 Assert.Equal("@STAN;OK;888", Ui.Ask("@STAN"));
                 Assert.StartsWith("@MBDEVICE;OK;1;AI-8;00000002;6;", Ui.Ask("@MBDEVICE"));
             }

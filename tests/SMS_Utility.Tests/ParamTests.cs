@@ -6,14 +6,10 @@ namespace SMS_Utility.Tests
 {
     public class ParamTests
     {
-        /// <summary>Opens frmParam from the menu and waits for its first read of the unit.</summary>
+        /// <summary>Opens frmParam from the menu, read, on its main page.</summary>
         internal static frmParam Open(Session s)
         {
-            s.Dialogs.Messages.Clear();
-            Ui.Call(s.Main, "mnuParam_Click");
-            frmParam f = Ui.Get<frmParam>(s.Main, "m_frmParam");
-            Ui.Pump(() => s.Dialogs.Messages.Count > 0);
-            Assert.Equal(new[] { "upload success!" }, s.Dialogs.Messages);
+            frmParam f = s.OpenScreen<frmParam>("mnuParam_Click", "m_frmParam");
             Select(f, Tree(f).Nodes[0]);
             return f;
         }
@@ -57,13 +53,6 @@ namespace SMS_Utility.Tests
             dgv.EndEdit();
         }
 
-        internal static void Write(Session s, frmParam f)
-        {
-            s.Dialogs.Messages.Clear();
-            Ui.Call(f, "btnDownLoad_Click");
-            Assert.Equal("Send to download success!", s.Dialogs.Messages.Last());
-        }
-
         [Fact]
         public void ParamReadsTheUnitAndWritesAnEditedValue()
         {
@@ -77,7 +66,7 @@ namespace SMS_Utility.Tests
                 Assert.Equal("1", Grid(f)[1, 0].Value);
 
                 Edit(f, 0, "321");
-                Write(s, f);
+                s.Write(f);
                 Assert.Equal("@STAN;OK;321", Ui.Ask("@STAN"));
 
                 f.Close();
@@ -131,7 +120,7 @@ namespace SMS_Utility.Tests
                 ClickCell(f, 0);
                 Assert.Equal("7", f.ModbusDataList.Single().szSlaveID);
 
-                Write(s, f);
+                s.Write(f);
                 Assert.Equal("@MBDEV0;OK;AI-8;7;0;0;0;0;0;8;0;0;5;5;5;5;5;5;5;5;0", Ui.Ask("@MBDEV0"));
                 Ui.Call(f, "btnUpLoad_Click");
                 dev = f.ModbusDataList.Single();

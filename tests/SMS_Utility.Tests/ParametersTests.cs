@@ -6,15 +6,9 @@ namespace SMS_Utility.Tests
 {
     public class ParametersTests
     {
-        /// <summary>Opens frmParameters from the menu and waits for its first read of the unit.</summary>
         internal static frmParameters Open(Session s)
         {
-            s.Dialogs.Messages.Clear();
-            Ui.Call(s.Main, "mnuParameters_Click");
-            frmParameters f = Ui.Get<frmParameters>(s.Main, "m_frmParameters");
-            Ui.Pump(() => s.Dialogs.Messages.Count > 0);
-            Assert.Equal(new[] { "upload success!" }, s.Dialogs.Messages);
-            return f;
+            return s.OpenScreen<frmParameters>("mnuParameters_Click", "m_frmParameters");
         }
 
         internal static void Type(frmParameters f, string strBox, string strText)
@@ -36,13 +30,6 @@ namespace SMS_Utility.Tests
             return Ui.Get<ListView>(f, "lvMB");
         }
 
-        internal static void Write(Session s, frmParameters f)
-        {
-            s.Dialogs.Messages.Clear();
-            Ui.Call(f, "btnDownLoad_Click");
-            Assert.Equal("Send to download success!", s.Dialogs.Messages.Last());
-        }
-
         [Fact]
         public void ParametersReadsTheUnitAndWritesAnEditedValue()
         {
@@ -56,7 +43,7 @@ namespace SMS_Utility.Tests
                 Assert.Equal("9600", Ui.Get<ComboBox>(f, "cbBaudrate").Text);
 
                 Type(f, "txtStationID", "555");
-                Write(s, f);
+                s.Write(f);
 
                 Assert.Equal("@STAN;OK;555", Ui.Ask("@STAN"));
             }
@@ -97,7 +84,7 @@ namespace SMS_Utility.Tests
                 Type(f, "txtSendTime", "120");
                 AddDevice(f, "DIO-16", "2");
 
-                Write(s, f);
+                s.Write(f);
 
                 Assert.Equal("@SENDTIME;OK;120", Ui.Ask("@SENDTIME"));
                 Assert.Equal("@MBDEVICE;OK;1;DIO-16;00000001;2;0;8;0;8;0;0;0;0", Ui.Ask("@MBDEVICE"));

@@ -143,6 +143,25 @@ namespace SMS_Utility.Tests
             Ui.Call(Main, "btnLogin_Click");
         }
 
+        /// <summary>Opens a parameter screen from its menu and waits for its first read of the unit.</summary>
+        public T OpenScreen<T>(string strMenuHandler, string strField)
+        {
+            Dialogs.Messages.Clear();
+            Ui.Call(Main, strMenuHandler);
+            T f = Ui.Get<T>(Main, strField);
+            Ui.Pump(() => Dialogs.Messages.Count > 0);
+            Assert.Equal(new[] { "upload success!" }, Dialogs.Messages);
+            return f;
+        }
+
+        /// <summary>Presses a parameter screen's Write to Device and confirms.</summary>
+        public void Write(Form f)
+        {
+            Dialogs.Messages.Clear();
+            Ui.Call(f, "btnDownLoad_Click");
+            Assert.Equal("Send to download success!", Dialogs.Messages[Dialogs.Messages.Count - 1]);
+        }
+
         public string Status
         {
             get { return Main.tsplblCmdStatus.Text; }
