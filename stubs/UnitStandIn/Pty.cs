@@ -60,8 +60,6 @@ namespace UnitStandIn
         /// <summary>The slave's device name, e.g. "/dev/pts/3": the port the program should open.</summary>
         public string SlaveName { get; private set; }
 
-        public int MasterFd { get { return iMasterFd; } }
-
         /// <summary>Opens a new pseudo-terminal, opens its slave side and sets it to raw mode.</summary>
         public static Pty Open()
         {

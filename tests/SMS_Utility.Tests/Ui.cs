@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -88,7 +89,7 @@ namespace SMS_Utility.Tests
 
         void Look()
         {
-            foreach (Form f in new List<Form>(EnumForms()))
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
             {
                 if (!f.Modal || !f.Visible || !seen.Add(f))
                 {
@@ -103,14 +104,6 @@ namespace SMS_Utility.Tests
                 {
                     OnForm(f);
                 }
-            }
-        }
-
-        static IEnumerable<Form> EnumForms()
-        {
-            foreach (Form f in Application.OpenForms)
-            {
-                yield return f;
             }
         }
 
