@@ -2590,15 +2590,15 @@ namespace SMS_Utility
                     case "@GUSERNAME":
                         try
                         {
-                            // The marker "(-CLR)" stands for an empty value and is stored as null.
+                            // The marker "(-CLR)" stands for an empty value and is stored as "", as a read gives it.
                             if(szGetCmd[1]!="(-CLR)")
                             frmMain.M_SysInfo.cGUsername = szGetCmd[1];
                             else
-                            frmMain.M_SysInfo.cGUsername = null;
+                            frmMain.M_SysInfo.cGUsername = "";
                         }
                         catch
                         {
-                            frmMain.M_SysInfo.cGUsername = null;
+                            frmMain.M_SysInfo.cGUsername = "";
                         }
                         break;
 
@@ -2608,11 +2608,11 @@ namespace SMS_Utility
                             if (szGetCmd[1] != "(-CLR)")
                                 frmMain.M_SysInfo.cGPassword = szGetCmd[1];
                             else
-                                frmMain.M_SysInfo.cGPassword = null;
+                                frmMain.M_SysInfo.cGPassword = "";
                         }
                         catch
                         {
-                            frmMain.M_SysInfo.cGPassword = null;
+                            frmMain.M_SysInfo.cGPassword = "";
                         }
                         break;
 

@@ -1611,6 +1611,7 @@ namespace SMS_Utility
                             txtMBTimeout.ForeColor = Color.Red;
                         }
                         break;
+                    case "@SENDTIME":
                     case "@RTUTM":
                         try
                         {

@@ -49,6 +49,24 @@ namespace SMS_Utility.Tests
         }
 
         [Fact]
+        public void ParamWritesAnOpenedFileWithAClearedUserNameAtOnce()
+        {
+            using (Session s = new Session())
+            {
+                Assert.True(new CLSSetting().set02GUsername("gprs.user", out _));
+                frmParam f = ParamTests.Open(s);
+                ParamTests.Select(f, ParamTests.Tree(f).Nodes[2]);
+
+                s.Main.OpenConfig(NewFile("@STAN;444", "@GUSERNAME;(-CLR)", "@GPASSWORD;(-CLR)"));
+                // No wait for the screen's timer: the Modbus page is shown, so nothing copies the main grid.
+                s.Write(f);
+
+                Assert.Equal("@STAN;OK;444", Ui.Ask("@STAN"));
+                Assert.Equal("@GUSERNAME;OK;(-CLR)", Ui.Ask("@GUSERNAME"));
+            }
+        }
+
+        [Fact]
         public void ParametersSavesAndOpensItsConfiguration()
         {
             using (Session s = new Session())
@@ -57,6 +75,7 @@ namespace SMS_Utility.Tests
                 frmParameters f = ParametersTests.Open(s);
                 ParametersTests.Type(f, "txtStationID", "888");
                 ParametersTests.Type(f, "txtGAPN", "apn.saved");
+                ParametersTests.Type(f, "txtSendTime", "300");
                 ParametersTests.AddDevice(f, "AI-8", "6");
 
                 s.Main.SaveConfig(strFile);
@@ -73,10 +92,12 @@ namespace SMS_Utility.Tests
                 Assert.Equal("The import of the csv file is complete!", s.Status);
                 Assert.Equal("888", Ui.Get<System.Windows.Forms.Control>(f, "txtStationID").Text);
                 Assert.Equal("apn.saved", Ui.Get<System.Windows.Forms.Control>(f, "txtGAPN").Text);
+                Assert.Equal("300", Ui.Get<System.Windows.Forms.Control>(f, "txtSendTime").Text);
                 Assert.Equal(6, f.ModbusDataList.Single().bSlaveID);
 
                 s.Write(f);
                 Assert.Equal("@STAN;OK;888", Ui.Ask("@STAN"));
+                Assert.Equal("@SENDTIME;OK;300", Ui.Ask("@SENDTIME"));
                 Assert.StartsWith("@MBDEVICE;OK;1;AI-8;00000002;6;", Ui.Ask("@MBDEVICE"));
             }
         }
