@@ -15,6 +15,6 @@ namespace ConfigInfo
         /// Marshalled as a length-prefixed ANSI BSTR, not an inline fixed buffer.
         /// </summary>
         [MarshalAs(UnmanagedType.AnsiBStr)]
-        public byte[] text;
+        public string text;
     }
 }

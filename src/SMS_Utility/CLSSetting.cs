@@ -141,7 +141,7 @@ namespace SMS_Utility
                 do
                 {
                     xRead = frmMain.serialPort1.ReadLine();
-                } while (xRead != null);
+                } while (frmMain.serialPort1.BytesToRead > 0);
 
                 strReport = null;
                 return true;

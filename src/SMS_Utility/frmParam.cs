@@ -166,7 +166,11 @@ namespace SMS_Utility
                 {
                     ComboBox cb = e.Control as ComboBox;
                     if(cb != null)
+                    {
+                        // The editing control is reused, so the handler is taken off before it is added.
+                        cb.SelectedIndexChanged -= new EventHandler(cb_SelectedIndexChanged);
                         cb.SelectedIndexChanged += new EventHandler(cb_SelectedIndexChanged);
+                    }
                 }
                 catch { }
             }
@@ -1914,7 +1918,7 @@ namespace SMS_Utility
                 if (ibTmp < 1 || ibTmp > 65535)
                 {
                     szStrRet = rm.GetString("strInputMBTimeOut");
-                    MessageBox.Show(szStrRet + " Range: " + Global.szMainParam[25]);
+                    MessageBox.Show(szStrRet + " Range: " + Global.szMainParam[31]);
                     this.Cursor = Cursors.Default;
                     return;
                 }
@@ -1922,7 +1926,7 @@ namespace SMS_Utility
             catch
             {
                 szStrRet = rm.GetString("strInputMBTimeOut");
-                MessageBox.Show(szStrRet + " Range: " + Global.szMainParam[25]);
+                MessageBox.Show(szStrRet + " Range: " + Global.szMainParam[31]);
                 this.Cursor = Cursors.Default;
                 return;
             }
@@ -2916,13 +2920,13 @@ namespace SMS_Utility
             frmMain.M_SysInfo.cRemoteIP1 = dgvParam[1, 9].Value.ToString();
             frmMain.M_SysInfo.cRemotePort1 = dgvParam[1, 10].Value.ToString();
             frmMain.M_SysInfo.cMBBaudrate = dgvParam[1, 11].Value.ToString();
-            frmMain.M_SysInfo.cMBTimeOut = dgvParam[1, 12].Value.ToString();
+            frmMain.M_SysInfo.cMBTimeOut = dgvParam[1, 15].Value.ToString();
             if (Global.versionflag == 1)
             {
-                frmMain.M_SysInfo.cSleepCycle = dgvParam[1, 13].Value.ToString();
-                frmMain.M_SysInfo.cRegTO = dgvParam[1, 14].Value.ToString();
-                frmMain.M_SysInfo.cGPSTO = dgvParam[1, 15].Value.ToString();
-                frmMain.M_SysInfo.cCtrlTime = dgvParam[1, 16].Value.ToString();
+                frmMain.M_SysInfo.cSleepCycle = dgvParam[1, 22].Value.ToString();
+                frmMain.M_SysInfo.cRegTO = dgvParam[1, 23].Value.ToString();
+                frmMain.M_SysInfo.cGPSTO = dgvParam[1, 24].Value.ToString();
+                frmMain.M_SysInfo.cCtrlTime = dgvParam[1, 25].Value.ToString();
             }
             #endregion
 
@@ -3159,6 +3163,7 @@ namespace SMS_Utility
 
             // Save Value
             bRet = Setting.set12Save(out szx);
+            bRetVal &= bRet;
 
             MFrm.tspMainProgress.Value = 100;
             return bRetVal;
@@ -3170,10 +3175,11 @@ namespace SMS_Utility
         /// </summary>
         private void SetDetailMsg()
         {
-            int iRow = dgvParam.CurrentRow.Index;
+            int iRow;
 
             try
             {
+                iRow = dgvParam.CurrentRow.Index;
                 switch (frmParamVar.itvParent)
                 {
                     case 0:
@@ -3195,7 +3201,7 @@ namespace SMS_Utility
                         break;
 
                     case 2:
-                        txtDetailMsg.Text = Global.szModbusParam[1 + iRow * 2];
+                        txtDetailMsg.Text = (frmParamVar.itvChild == -1 ? Global.szModbusParam : Global.szModbusParamChild)[1 + iRow * 2];
 
                         if (frmParamVar.itvChild == -1)
                         {
@@ -3545,8 +3551,8 @@ namespace SMS_Utility
                         try   //Other's ID
                         {
                             szTmp = dgvParam[1, iRow].Value.ToString();
-                            // A custom name may have at most 20 characters.
-                            if (szTmp.Length > 20)
+                            // A custom name may have at most 20 characters, and no ';', the field separator.
+                            if (szTmp.Length > 20 || szTmp.Contains(";"))
                             {
                                 szRet = rm.GetString("strInputNum");
                                 MessageBox.Show((Global.szUerDefined[1]) + ".!!");
@@ -3589,14 +3595,13 @@ namespace SMS_Utility
                         return;
                     }
 
-                    // A repeated slave ID is accepted unless the name is also already listed: the
-                    // custom name for a user-defined device, otherwise the module name. The two
-                    // matches need not be in the same entry.
+                    // A repeated slave ID is accepted unless the entry with that ID also has the name:
+                    // the custom name for a user-defined device, otherwise the module name.
                     if (SearchRepeatSlaveID(szTmp))
                     {
                         if (iAddModbusDevice.szModuleName == Global.szCustomerDeviceName)
                         {
-                            if (SearchRepeatSlaveCustomerName(iAddModbusDevice.szCustomerModuleName))
+                            if (SearchRepeatSlaveCustomerName(iAddModbusDevice.szCustomerModuleName, szTmp))
                             {
                                 szRet = rm.GetString("strRepeatSlaveID");
                                 MessageBox.Show(szRet);
@@ -3610,7 +3615,7 @@ namespace SMS_Utility
                         }
                         else
                         {
-                            if (SearchRepeatSlaveName(iAddModbusDevice.szModuleName))
+                            if (SearchRepeatSlaveName(iAddModbusDevice.szModuleName, szTmp))
                             {
                                 szRet = rm.GetString("strRepeatSlaveID");
                                 MessageBox.Show(szRet);
@@ -3962,7 +3967,7 @@ namespace SMS_Utility
                         try   //Other's ID
                         {
                             szTmp = dgvParam[1, iRow].Value.ToString();
-                            if (szTmp.Length > 20)
+                            if (szTmp.Length > 20 || szTmp.Contains(";"))
                             {
                                 szRet = rm.GetString("strInputNum");
                                 MessageBox.Show((Global.szUerDefined[1]) + ".!!");
@@ -4016,7 +4021,7 @@ namespace SMS_Utility
                     {
                         if (iAddModbusDevice.szModuleName == Global.szCustomerDeviceName)
                         {
-                            if (SearchRepeatSlaveCustomerName(iAddModbusDevice.szCustomerModuleName))
+                            if (SearchRepeatSlaveCustomerName(iAddModbusDevice.szCustomerModuleName, szTmp))
                             {
                                 szRet = rm.GetString("strRepeatSlaveID");
                                 MessageBox.Show(szRet);
@@ -4030,7 +4035,7 @@ namespace SMS_Utility
                         }
                         else
                         {
-                            if (SearchRepeatSlaveName(iAddModbusDevice.szModuleName))
+                            if (SearchRepeatSlaveName(iAddModbusDevice.szModuleName, szTmp))
                             {
                                 szRet = rm.GetString("strRepeatSlaveID");
                                 MessageBox.Show(szRet);
@@ -4068,7 +4073,7 @@ namespace SMS_Utility
                     catch  //err
                     {
                         szRet = rm.GetString("strInputNum");
-                        MessageBox.Show(szRet + Global.szModbusParam[iRow * 2] + ".!! Range: " + Global.szModbusParam[iRow * 2 + 1]);
+                        MessageBox.Show(szRet + Global.szModbusParam[iCmdIndex * 2] + ".!! Range: " + Global.szModbusParam[iCmdIndex * 2 + 1]);
                         this.Cursor = Cursors.Default;
                         return;
                     }
@@ -4415,13 +4420,13 @@ namespace SMS_Utility
             return false;
 
         }
-        public Boolean SearchRepeatSlaveName(String szSlaveName)
+        public Boolean SearchRepeatSlaveName(String szSlaveName, String szSlaveID)
         {
             int i = 0;
 
             for (i = 0; i < ModbusDataList.Count; i++)
             {
-                if (szSlaveName == ModbusDataList[i].szModuleName)
+                if (szSlaveName == ModbusDataList[i].szModuleName && szSlaveID == ModbusDataList[i].szSlaveID)
                 {
                     return true;
                 }
@@ -4430,13 +4435,13 @@ namespace SMS_Utility
             return false;
 
         }
-        public Boolean SearchRepeatSlaveCustomerName(String szSlaveName)
+        public Boolean SearchRepeatSlaveCustomerName(String szSlaveName, String szSlaveID)
         {
             int i = 0;
 
             for (i = 0; i < ModbusDataList.Count; i++)
             {
-                if (szSlaveName == ModbusDataList[i].szCustomerModuleName)
+                if (szSlaveName == ModbusDataList[i].szCustomerModuleName && szSlaveID == ModbusDataList[i].szSlaveID)
                 {
                     return true;
                 }

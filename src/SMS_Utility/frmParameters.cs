@@ -877,6 +877,7 @@ namespace SMS_Utility
                     return;
                 }
             }
+            bFromFirstLoad = 1;
             MFrm.tspMainProgress.Value = 10;
 
             // The controls are refreshed even when some reads failed. Fields whose read failed
@@ -1118,8 +1119,8 @@ namespace SMS_Utility
             sCmd = ModbusDataList.Count.ToString();
             for (i = 0; i < ModbusDataList.Count; i++)
             {
-                // NameID is always zero-padded to 8 digits. The name is written unescaped, so a
-                // ';' inside a name would shift every field after it when decoded.
+                // NameID is always zero-padded to 8 digits. The name is written unescaped; the name
+                // box takes no ';', which would shift every field after it when decoded.
                 sCmd = sCmd + srcDelim + ModbusDataList[i].name + srcDelim
                     + ModbusDataList[i].NameID.ToString("00000000") + srcDelim
                     + ModbusDataList[i].bSlaveID.ToString() + srcDelim
@@ -1372,6 +1373,7 @@ namespace SMS_Utility
             bTotal &= bStatus;                                                        
 
             bStatus = Setting.set12Save(out strMem);
+            bTotal &= bStatus;
             MFrm.tspMainProgress.Value = 100;
             return bTotal;            
         }
@@ -1655,15 +1657,17 @@ namespace SMS_Utility
                         break;                   
 
                     // The whole split line is passed with source 1, so the count is read from
-                    // index 1. Decoding errors are swallowed, which can leave the list partly
-                    // rebuilt.
+                    // index 1. A decoding error can leave the list partly rebuilt, so the user is
+                    // told.
                     case "@MBDEVICE":                                                
                         try                        
                         {
                             DecodeModbusCmd(strOutput, 1);                            
                         }
                         catch
-                        { }
+                        {
+                            MessageBox.Show(rm.GetString("strImportFormatUnMach"));
+                        }
                         break;               
                 } 
             }
@@ -2747,12 +2751,12 @@ namespace SMS_Utility
         }
 
         /// <summary>
-        /// Allows printable ASCII from 0x20 to 0x7F plus control keys. Anything outside that range
-        /// is blocked, so the name sent in the device string stays ASCII.
+        /// Allows printable ASCII from 0x20 to 0x7F but ';', plus control keys. Anything else is
+        /// blocked, so the name sent in the device string stays ASCII and takes no field separator.
         /// </summary>
         private void txtMBOtherName_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (!(e.KeyChar > 0x1f && e.KeyChar < 0x80))
+            if (!(e.KeyChar > 0x1f && e.KeyChar < 0x80) || e.KeyChar == ';')
             {
                 if (!char.IsControl(e.KeyChar))
                 {

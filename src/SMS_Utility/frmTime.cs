@@ -56,7 +56,7 @@ namespace SMS_Utility
             b = Getting.getMachineID(out strMachineID, out strMachineType);
             MFrm.tspMainProgress.Value = 30;
             // A failed machine ID query is treated as not logged in: the user is told, the main
-            // form logs out and this form closes. The early return leaves the port at 1500 ms.
+            // form logs out and this form closes. The port gets its saved read timeout back.
             if (!b)
             {
                 this.Cursor = Cursors.Default;
@@ -65,6 +65,7 @@ namespace SMS_Utility
                 MFrm.tspMainProgress.Visible = false;
                 MFrm.tsplblCmdStatus.Text = "";
                 MFrm.logout();
+                frmMain.serialPort1.ReadTimeout = timeout;
                 this.Close();
                 return;
             }
@@ -163,6 +164,7 @@ namespace SMS_Utility
                 MFrm.tspMainProgress.Visible = false;
                 MFrm.tsplblCmdStatus.Text = "";
                 MFrm.logout();
+                frmMain.serialPort1.ReadTimeout = timeout;
                 this.Close();
                 return;
             }

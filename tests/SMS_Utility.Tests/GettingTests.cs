@@ -37,6 +37,17 @@ namespace SMS_Utility.Tests
         }
 
         [Fact]
+        public void TheDebugSwitchSucceedsOnTheUnitsAnswer()
+        {
+            using (new Session())
+            {
+                string strReport;
+                Assert.True(new CLSSetting().set99Debug(0, out strReport));
+                Assert.Equal("@DEBUG;OK;0", Ui.Ask("@DEBUG"));
+            }
+        }
+
+        [Fact]
         public void AGetterGivesUpWhenTheUnitIsSilent()
         {
             using (UnitStandIn.Pty pty = UnitStandIn.Pty.Open())

@@ -64,6 +64,8 @@ namespace SMS_Utility.Tests
                 Assert.Equal("DI 0,DI 1,DI 2,AI 0,AI 1,AI 2,AI 3,AI 4,AI 5,AI 6,AI 7",
                     string.Join(",", Tree(f).Nodes[1].Nodes.Cast<TreeNode>().Select(n => n.Text)));
                 Assert.Equal("1", Grid(f)[1, 0].Value);
+                f.HMItoRam(Grid(f));
+                Assert.Equal("1000", frmMain.M_SysInfo.cMBTimeOut);
 
                 Edit(f, 0, "321");
                 s.Write(f);
@@ -96,6 +98,23 @@ namespace SMS_Utility.Tests
 
                 Assert.Equal(strMessage, s.Dialogs.Messages.Last());
                 Assert.Equal("@STAN;OK;9", Ui.Ask("@STAN"));
+            }
+        }
+
+        [Theory]
+        [InlineData("mnuParam_Click", "m_frmParam")]
+        [InlineData("mnuParameters_Click", "m_frmParameters")]
+        public void AWriteTheUnitDoesNotSaveIsReportedAsFailed(string strMenuHandler, string strField)
+        {
+            using (RefusingUnit unit = new RefusingUnit("@SAVE"))
+            using (Session s = new Session(unit.Pty.SlaveName))
+            {
+                Form f = s.OpenScreen<Form>(strMenuHandler, strField);
+                s.Dialogs.Messages.Clear();
+
+                Ui.Call(f, "btnDownLoad_Click");
+
+                Assert.Equal("Send to download fail!", s.Dialogs.Messages.Last());
             }
         }
 

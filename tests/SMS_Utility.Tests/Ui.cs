@@ -114,18 +114,58 @@ namespace SMS_Utility.Tests
     }
 
     /// <summary>
-    /// A shown main window logged in on the unit stand-in, which is first reset to its factory
-    /// settings; closed and logged out at the end.
+    /// A unit served from the test's own process on a pseudo-terminal of its own, by the
+    /// stand-in's logic, that answers ER to the tags in Refused.
+    /// </summary>
+    sealed class RefusingUnit : IDisposable
+    {
+        public readonly UnitStandIn.Pty Pty = UnitStandIn.Pty.Open();
+        readonly UnitStandIn.Unit unit = new UnitStandIn.Unit();
+        readonly string[] Refused;
+        readonly Thread thread;
+        volatile bool bStop;
+
+        public RefusingUnit(params string[] refused)
+        {
+            Refused = refused;
+            thread = new Thread(Serve) { IsBackground = true };
+            thread.Start();
+        }
+
+        void Serve()
+        {
+            while (!bStop)
+            {
+                string strReply = unit.Handle(Pty.ReadRequest(100));
+                if (strReply != null)
+                {
+                    string strTag = strReply.Split(';')[0];
+                    Pty.WriteLine(Refused.Contains(strTag) ? strTag + ";ER" : strReply);
+                }
+            }
+        }
+
+        public void Dispose()
+        {
+            bStop = true;
+            thread.Join();
+            Pty.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// A shown main window logged in on the unit stand-in (or the port given), which is first
+    /// reset to its factory settings; closed and logged out at the end.
     /// </summary>
     class Session : IDisposable
     {
         public readonly frmMain Main = new frmMain();
         public readonly Dialogs Dialogs = new Dialogs();
 
-        public Session()
+        public Session(string strPort = null)
         {
             Main.Show();
-            Login(Main, Ui.UnitPort);
+            Login(Main, strPort ?? Ui.UnitPort);
             string strReport;
             Assert.True(new CLSSetting().setDefaultSettings(out strReport), strReport);
         }
