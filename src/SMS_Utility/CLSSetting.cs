@@ -1215,7 +1215,7 @@ namespace SMS_Utility
         {
             string strCmd;
 
-            strCmd = "@" + "STR" + strSplit + strTime + strSplit + iEnb;
+            strCmd = "@STR" + strSplit + strTime + strSplit + iEnb;
             if (IsSaveFile == true)
             {
                 strSaveCmd[17] = strCmd;
@@ -1560,7 +1560,7 @@ namespace SMS_Utility
         {
             string strCmd;
 
-            strCmd = "@" + "ALERT5" + strSplit + iMin + strSplit + iEnb;
+            strCmd = "@ALERT5" + strSplit + iMin + strSplit + iEnb;
             if (IsSaveFile == true)
             {
                 strSaveCmd[72] = strCmd;
@@ -1586,7 +1586,7 @@ namespace SMS_Utility
         {
             string strCmd;
 
-            strCmd = "@" + "HEVT" + strSplit + iTitle;
+            strCmd = "@HEVT" + strSplit + iTitle;
             if (IsSaveFile == true)
             {
                 strSaveCmd[73] = strCmd;
@@ -1654,7 +1654,7 @@ namespace SMS_Utility
             string strCmd;
 
             // The "(-CLR)" token is sent as the value.
-            strCmd = "@"+"RDEVT" + strSplit + "(-CLR)";
+            strCmd = "@RDEVT" + strSplit + "(-CLR)";
             if (!SetCmd(strCmd, out strReport))
             {
                 return false;
@@ -1665,7 +1665,7 @@ namespace SMS_Utility
         {
             string strCmd;
 
-            strCmd = "@" + "ARPT" + strSplit + "(-CLR)";
+            strCmd = "@ARPT" + strSplit + "(-CLR)";
             if (!SetCmd(strCmd, out strReport))
             {
                 return false;
