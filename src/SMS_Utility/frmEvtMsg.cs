@@ -156,12 +156,12 @@ namespace SMS_Utility
         private void frmEvtMsg_Load(object sender, EventArgs e)
         {
             txtDINumber.Text = iDINo.ToString();
-            // The event slot is the DI number plus 6, e.g. DI 2 edits EvtMsg[8]; the save path
-            // uses the same offset.
-            txtEventID.Text = Convert.ToString(iDINo + 6);
+            // The event slot is the DI number plus SystemEvtNum (6), e.g. DI 2 edits EvtMsg[8]; the
+            // save path uses the same offset.
+            txtEventID.Text = Convert.ToString(iDINo + frmMain.SystemEvtNum);
             // "(-CLR)" marks a cleared message and is shown as an empty box; OK writes it back
             // when the text is empty.
-            txtEvtMsg.Text = (frmMain.EvtMsg[iDINo + 6].cMessage == "(-CLR)") ? "" : frmMain.EvtMsg[iDINo + 6].cMessage;
+            txtEvtMsg.Text = (frmMain.EvtMsg[iDINo + frmMain.SystemEvtNum].cMessage == "(-CLR)") ? "" : frmMain.EvtMsg[iDINo + frmMain.SystemEvtNum].cMessage;
 
             lblLen.Text = Convert.ToString(iMaxEvtLen - txtEvtMsg.Text.Length);
         }
@@ -175,15 +175,15 @@ namespace SMS_Utility
                 return;
             }
 
-            frmMain.EvtMsg[iDINo + 6].bEvtNum = Convert.ToUInt32(iDINo + 6);
-            frmMain.EvtMsg[iDINo + 6].bType = Convert.ToUInt32(0x01);
+            frmMain.EvtMsg[iDINo + frmMain.SystemEvtNum].bEvtNum = Convert.ToUInt32(iDINo + frmMain.SystemEvtNum);
+            frmMain.EvtMsg[iDINo + frmMain.SystemEvtNum].bType = 0x01;
             if (txtEvtMsg.Text == "")
             {
-                frmMain.EvtMsg[iDINo + 6].cMessage = "(-CLR)";
+                frmMain.EvtMsg[iDINo + frmMain.SystemEvtNum].cMessage = "(-CLR)";
             }
             else
             {
-                frmMain.EvtMsg[iDINo + 6].cMessage = txtEvtMsg.Text;
+                frmMain.EvtMsg[iDINo + frmMain.SystemEvtNum].cMessage = txtEvtMsg.Text;
             }
             this.Close();
         }
