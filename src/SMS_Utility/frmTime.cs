@@ -110,7 +110,6 @@ namespace SMS_Utility
         {
             string strErr;
             bool bRes = false;
-            int timeout = frmMain.serialPort1.ReadTimeout;
 
             try
             {
@@ -206,7 +205,6 @@ namespace SMS_Utility
         {
             string strErr;
             bool bRes = false;
-            int timeout = frmMain.serialPort1.ReadTimeout;
             try
             {
                 // IsSaveFile is cleared before the set, and this path never sets it back.
