@@ -704,7 +704,7 @@ namespace SMS_Utility
             int i = 0, j = 0;
             int k = 0;
             int m = 0;
-            int n = 0;
+            int iModbusIndex = 0;
 
             #region ClrdgvParam
             // On the first call the grid has no rows, so removing throws; the catch lets the
@@ -991,13 +991,13 @@ namespace SMS_Utility
                         dgvTable[1, k].Value = frmMain.M_AIInfo[j].HiRecoveryTime; k++;
 
 
-                        DataGridViewComboBoxCell cb_AI_AI_DOType0 = new DataGridViewComboBoxCell();
+                        DataGridViewComboBoxCell cb_AI_HiDOType0 = new DataGridViewComboBoxCell();
                         dgvTable[0, k].Value = "AI " + j.ToString() + " " + Global.szAIParam[i++];
                         dgvTable[2, k].Value = Global.szAIParam[i++];
-                        cb_AI_AI_DOType0.Items.Add("0");
-                        cb_AI_AI_DOType0.Items.Add("1");
-                        cb_AI_AI_DOType0.Items.Add("2");
-                        dgvTable[1, k] = cb_AI_AI_DOType0;
+                        cb_AI_HiDOType0.Items.Add("0");
+                        cb_AI_HiDOType0.Items.Add("1");
+                        cb_AI_HiDOType0.Items.Add("2");
+                        dgvTable[1, k] = cb_AI_HiDOType0;
                         dgvTable[1, k].Value = "0";
                         dgvTable[1, k].Value = frmMain.M_AIInfo[j].HiDOInfo[0].DOType; k++;
 
@@ -1100,12 +1100,12 @@ namespace SMS_Utility
                     if (iChildIndex == -1)
                     {
                         // button add
-                        DataGridViewButtonCell ReadBtn = new DataGridViewButtonCell();
-                        ReadBtn.Style.BackColor = Color.LightYellow;
-                        ReadBtn.Value = "Add";
+                        DataGridViewButtonCell AddBtn = new DataGridViewButtonCell();
+                        AddBtn.Style.BackColor = Color.LightYellow;
+                        AddBtn.Value = "Add";
                         dgvTable[0, k].Value = Global.szModbusParam[i++];
                         dgvTable[2, k].Value = Global.szModbusParam[i++];
-                        dgvTable[1, k] = ReadBtn; k++;
+                        dgvTable[1, k] = AddBtn; k++;
 
                         #region cb_Modbus
                         DataGridViewComboBoxCell cb_Modbus = new DataGridViewComboBoxCell();
@@ -1194,9 +1194,9 @@ namespace SMS_Utility
                         // On a device page, rows sit one lower because Update and Del take rows 0
                         // and 1. If the stored module name is not among the ini devices, only the
                         // blank rows from above are shown.
-                        n = SearchModbusIndex((string)ModbusDataList[iChildIndex].szModuleName);
+                        iModbusIndex = SearchModbusIndex((string)ModbusDataList[iChildIndex].szModuleName);
 
-                        if (n != -1)
+                        if (iModbusIndex != -1)
                         {
                             // button update
                             DataGridViewButtonCell UpdateBtn = new DataGridViewButtonCell();
@@ -1281,13 +1281,13 @@ namespace SMS_Utility
                             DataGridViewComboBoxCell cb_AI_DataFormat = new DataGridViewComboBoxCell();
                             // The combo replaces the text cell only when the ini lists formats for
                             // this device; otherwise the row stays a blank text cell.
-                            if (Lannotra_Mdev[n].AI_DataFormat_Len > 0)
+                            if (Lannotra_Mdev[iModbusIndex].AI_DataFormat_Len > 0)
                             {
-                                for (j = 0; j < Lannotra_Mdev[n].AI_DataFormat_Len; j++)
+                                for (j = 0; j < Lannotra_Mdev[iModbusIndex].AI_DataFormat_Len; j++)
                                 {
-                                    if (Lannotra_Mdev[n].AI_DataFormat[j] < szDataFormat.Length)
+                                    if (Lannotra_Mdev[iModbusIndex].AI_DataFormat[j] < szDataFormat.Length)
                                     {
-                                        cb_AI_DataFormat.Items.Add(szDataFormat[Lannotra_Mdev[n].AI_DataFormat[j]]);
+                                        cb_AI_DataFormat.Items.Add(szDataFormat[Lannotra_Mdev[iModbusIndex].AI_DataFormat[j]]);
                                     }
                                 }
                                 dgvTable[1, k] = cb_AI_DataFormat;
@@ -1300,13 +1300,13 @@ namespace SMS_Utility
 
                             #region AI_TypeValue
                             DataGridViewComboBoxCell cb_AI_Type = new DataGridViewComboBoxCell();
-                            if (Lannotra_Mdev[n].AI_Type_Len > 0)
+                            if (Lannotra_Mdev[iModbusIndex].AI_Type_Len > 0)
                             {
-                                for (j = 0; j < Lannotra_Mdev[n].AI_Type_Len; j++)
+                                for (j = 0; j < Lannotra_Mdev[iModbusIndex].AI_Type_Len; j++)
                                 {
-                                    if (AiTypeCode[Lannotra_Mdev[n].AI_Type[j]].szTypeName != null)
+                                    if (AiTypeCode[Lannotra_Mdev[iModbusIndex].AI_Type[j]].szTypeName != null)
                                     {
-                                        cb_AI_Type.Items.Add(AiTypeCode[Lannotra_Mdev[n].AI_Type[j]].szTypeName);
+                                        cb_AI_Type.Items.Add(AiTypeCode[Lannotra_Mdev[iModbusIndex].AI_Type[j]].szTypeName);
                                     }
                                 }
                                 dgvTable[1, k] = cb_AI_Type;
@@ -1329,13 +1329,13 @@ namespace SMS_Utility
 
                             #region AO_DataFormatValue
                             DataGridViewComboBoxCell cb_AO_DataFormat = new DataGridViewComboBoxCell();
-                            if (Lannotra_Mdev[n].AO_DataFormat_Len > 0)
+                            if (Lannotra_Mdev[iModbusIndex].AO_DataFormat_Len > 0)
                             {
-                                for (j = 0; j < Lannotra_Mdev[n].AO_DataFormat_Len; j++)
+                                for (j = 0; j < Lannotra_Mdev[iModbusIndex].AO_DataFormat_Len; j++)
                                 {
-                                    if (Lannotra_Mdev[n].AO_DataFormat[j] < szDataFormat.Length)
+                                    if (Lannotra_Mdev[iModbusIndex].AO_DataFormat[j] < szDataFormat.Length)
                                     {
-                                        cb_AO_DataFormat.Items.Add(szDataFormat[Lannotra_Mdev[n].AO_DataFormat[j]]);
+                                        cb_AO_DataFormat.Items.Add(szDataFormat[Lannotra_Mdev[iModbusIndex].AO_DataFormat[j]]);
                                     }
                                 }
                                 dgvTable[1, k] = cb_AO_DataFormat;
@@ -1348,13 +1348,13 @@ namespace SMS_Utility
 
                             #region AO_TypeValue
                             DataGridViewComboBoxCell cb_AO_Type = new DataGridViewComboBoxCell();
-                            if (Lannotra_Mdev[n].AO_Type_Len > 0)
+                            if (Lannotra_Mdev[iModbusIndex].AO_Type_Len > 0)
                             {
-                                for (j = 0; j < Lannotra_Mdev[n].AO_Type_Len; j++)
+                                for (j = 0; j < Lannotra_Mdev[iModbusIndex].AO_Type_Len; j++)
                                 {
-                                    if (AoTypeCode[Lannotra_Mdev[n].AO_Type[j]].szTypeName != null)
+                                    if (AoTypeCode[Lannotra_Mdev[iModbusIndex].AO_Type[j]].szTypeName != null)
                                     {
-                                        cb_AO_Type.Items.Add(AoTypeCode[Lannotra_Mdev[n].AO_Type[j]].szTypeName);
+                                        cb_AO_Type.Items.Add(AoTypeCode[Lannotra_Mdev[iModbusIndex].AO_Type[j]].szTypeName);
                                     }
                                 }
                                 dgvTable[1, k] = cb_AO_Type;
@@ -1374,12 +1374,12 @@ namespace SMS_Utility
                 // pairs of szDeviceStatus.
                 case 3:
                     // button Read
-                    DataGridViewButtonCell WriteBtn = new DataGridViewButtonCell();
-                    WriteBtn.Style.BackColor = Color.LightYellow;
-                    WriteBtn.Value = "Update";
+                    DataGridViewButtonCell UpdateStatusBtn = new DataGridViewButtonCell();
+                    UpdateStatusBtn.Style.BackColor = Color.LightYellow;
+                    UpdateStatusBtn.Value = "Update";
                     dgvTable[0, k].Value = Global.szDeviceStatus[i++];
                     dgvTable[2, k].Value = Global.szDeviceStatus[i++];
-                    dgvTable[1, k] = WriteBtn; k++;
+                    dgvTable[1, k] = UpdateStatusBtn; k++;
 
                     dgvTable[0, k].Value = Global.szDeviceStatus[i++];
                     dgvTable[2, k].Value = Global.szDeviceStatus[i++];
@@ -1445,9 +1445,9 @@ namespace SMS_Utility
             {
                 frmParamVar.itvChild = e.Node.Index;
                 // The parent is found by the text before the first ':'.
-                string[] thmp = szParNodeName.Trim().Split(new char[] { ':' });
+                string[] sWords = szParNodeName.Trim().Split(new char[] { ':' });
 
-                frmParamVar.itvParent = SearchtvMemberParent(thmp[0]);
+                frmParamVar.itvParent = SearchtvMemberParent(sWords[0]);
                 frmParamVar.itvIndex = (int)MenuBarIndexEnumeration.Child;
             }
             else
@@ -3432,7 +3432,7 @@ namespace SMS_Utility
                     {
                         if (iWhichTypeCode == 2)
                         {
-                            int iRange = 0;
+                            int iTypeCode = 0;
                             try
                             {
                                 string[] sWords1;
@@ -3440,17 +3440,17 @@ namespace SMS_Utility
                                 sWords1 = sLine.Split('=');
                                 // AI line format: code=dotNum,min,max,unit. The code indexes a
                                 // 256-entry table, so it must be 0..255.
-                                iRange = (int)Convert.ToInt32(sWords1[0]);
+                                iTypeCode = (int)Convert.ToInt32(sWords1[0]);
                                 sWords = sWords1[1].Split(',');
-                                AiTypeCode[iRange].dotNum = Convert.ToInt32(sWords[0]);
-                                AiTypeCode[iRange].iMinVal = Convert.ToSingle(sWords[1]);
-                                AiTypeCode[iRange].iMaxVal = Convert.ToSingle(sWords[2]);
-                                AiTypeCode[iRange].iUnit = Convert.ToInt32(sWords[3]);
+                                AiTypeCode[iTypeCode].dotNum = Convert.ToInt32(sWords[0]);
+                                AiTypeCode[iTypeCode].iMinVal = Convert.ToSingle(sWords[1]);
+                                AiTypeCode[iTypeCode].iMaxVal = Convert.ToSingle(sWords[2]);
+                                AiTypeCode[iTypeCode].iUnit = Convert.ToInt32(sWords[3]);
                                 // Example: "5=1,4,20,2" gives the name "[05]4~20mA", because
                                 // szUnit[2] is "mA". Min and max are copied as written.
                                 // frmParam_Load fills szUnit before this runs, and the name
                                 // depends on it.
-                                AiTypeCode[iRange].szTypeName = "["+iRange.ToString("00")+"]" + sWords[1] + "~" + sWords[2] + szUnit[AiTypeCode[iRange].iUnit];
+                                AiTypeCode[iTypeCode].szTypeName = "["+iTypeCode.ToString("00")+"]" + sWords[1] + "~" + sWords[2] + szUnit[AiTypeCode[iTypeCode].iUnit];
                             }
                             catch (Exception)
                             {
@@ -3460,22 +3460,22 @@ namespace SMS_Utility
                         }
                         else if (iWhichTypeCode == 3)
                         {
-                            int iRange = 0;
+                            int iTypeCode = 0;
 
                             string[] sWords1;
                             string[] sWords;
                             // AO line format: code=dotNum,min,max,iPHex,iNHex,unit. A bad AO line
                             // is not caught here; the outer catch ends the whole load.
                             sWords1 = sLine.Split('=');
-                            iRange = (int)Convert.ToInt32(sWords1[0]);
+                            iTypeCode = (int)Convert.ToInt32(sWords1[0]);
                             sWords = sWords1[1].Split(',');
-                            AoTypeCode[iRange].dotNum = Convert.ToInt32(sWords[0]);
-                            AoTypeCode[iRange].iMinVal = Convert.ToSingle(sWords[1]);
-                            AoTypeCode[iRange].iMaxVal = Convert.ToSingle(sWords[2]);
-                            AoTypeCode[iRange].iPHex = Convert.ToUInt16(sWords[3]);
-                            AoTypeCode[iRange].iNHex = Convert.ToUInt16(sWords[4]);
-                            AoTypeCode[iRange].iUnit = Convert.ToInt32(sWords[5]);
-                            AoTypeCode[iRange].szTypeName = "[" + iRange.ToString("00") + "]" + sWords[1] + "~" + sWords[2] + szUnit[AoTypeCode[iRange].iUnit];
+                            AoTypeCode[iTypeCode].dotNum = Convert.ToInt32(sWords[0]);
+                            AoTypeCode[iTypeCode].iMinVal = Convert.ToSingle(sWords[1]);
+                            AoTypeCode[iTypeCode].iMaxVal = Convert.ToSingle(sWords[2]);
+                            AoTypeCode[iTypeCode].iPHex = Convert.ToUInt16(sWords[3]);
+                            AoTypeCode[iTypeCode].iNHex = Convert.ToUInt16(sWords[4]);
+                            AoTypeCode[iTypeCode].iUnit = Convert.ToInt32(sWords[5]);
+                            AoTypeCode[iTypeCode].szTypeName = "[" + iTypeCode.ToString("00") + "]" + sWords[1] + "~" + sWords[2] + szUnit[AoTypeCode[iTypeCode].iUnit];
                         }
                     }
                 }
@@ -3507,7 +3507,7 @@ namespace SMS_Utility
         /// </summary>
         private void dgvParam_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
-            ConfigInfo.MODBUS_DATA iAddModbusDevice = new ConfigInfo.MODBUS_DATA();
+            ConfigInfo.MODBUS_DATA ModbusDevice = new ConfigInfo.MODBUS_DATA();
             int iRow = 0;
             string szTmp, szRet, szCmdReply;
             String[] szArgs;
@@ -3535,7 +3535,7 @@ namespace SMS_Utility
                         // An empty combo has a null Value; ToString then throws, and the catch
                         // asks the user to choose.
                         szTmp = dgvParam[1, iRow].Value.ToString();
-                        iAddModbusDevice.szModuleName = szTmp;
+                        ModbusDevice.szModuleName = szTmp;
                     }
                     catch
                     {
@@ -3560,7 +3560,7 @@ namespace SMS_Utility
                                 return;
                             }
 
-                            iAddModbusDevice.szCustomerModuleName = szTmp;
+                            ModbusDevice.szCustomerModuleName = szTmp;
                         }
                         catch
                         {
@@ -3599,9 +3599,9 @@ namespace SMS_Utility
                     // the custom name for a user-defined device, otherwise the module name.
                     if (SearchRepeatSlaveID(szTmp))
                     {
-                        if (iAddModbusDevice.szModuleName == Global.szCustomerDeviceName)
+                        if (ModbusDevice.szModuleName == Global.szCustomerDeviceName)
                         {
-                            if (SearchRepeatSlaveCustomerName(iAddModbusDevice.szCustomerModuleName, szTmp))
+                            if (SearchRepeatSlaveCustomerName(ModbusDevice.szCustomerModuleName, szTmp))
                             {
                                 szRet = rm.GetString("strRepeatSlaveID");
                                 MessageBox.Show(szRet);
@@ -3610,12 +3610,12 @@ namespace SMS_Utility
                             }
                             else
                             {
-                                iAddModbusDevice.szSlaveID = szTmp;
+                                ModbusDevice.szSlaveID = szTmp;
                             }
                         }
                         else
                         {
-                            if (SearchRepeatSlaveName(iAddModbusDevice.szModuleName, szTmp))
+                            if (SearchRepeatSlaveName(ModbusDevice.szModuleName, szTmp))
                             {
                                 szRet = rm.GetString("strRepeatSlaveID");
                                 MessageBox.Show(szRet);
@@ -3624,13 +3624,13 @@ namespace SMS_Utility
                             }
                             else
                             {
-                                iAddModbusDevice.szSlaveID = szTmp;
+                                ModbusDevice.szSlaveID = szTmp;
                             }
                         }
                     }
                     else
                     {
-                        iAddModbusDevice.szSlaveID = szTmp;
+                        ModbusDevice.szSlaveID = szTmp;
                     }
                     #endregion
 
@@ -3649,7 +3649,7 @@ namespace SMS_Utility
                             this.Cursor = Cursors.Default;
                             return;
                         }
-                        iAddModbusDevice.szDICount = szTmp;
+                        ModbusDevice.szDICount = szTmp;
                     }
                     catch  //err
                     {
@@ -3673,7 +3673,7 @@ namespace SMS_Utility
                             this.Cursor = Cursors.Default;
                             return;
                         }
-                        iAddModbusDevice.szDIAddr = szTmp;
+                        ModbusDevice.szDIAddr = szTmp;
                     }
                     catch  //err
                     {
@@ -3697,7 +3697,7 @@ namespace SMS_Utility
                             this.Cursor = Cursors.Default;
                             return;
                         }
-                        iAddModbusDevice.szDOCount = szTmp;
+                        ModbusDevice.szDOCount = szTmp;
                     }
                     catch  //err
                     {
@@ -3721,7 +3721,7 @@ namespace SMS_Utility
                             this.Cursor = Cursors.Default;
                             return;
                         }
-                        iAddModbusDevice.szDOAddr = szTmp;
+                        ModbusDevice.szDOAddr = szTmp;
                     }
                     catch  //err
                     {
@@ -3745,7 +3745,7 @@ namespace SMS_Utility
                             this.Cursor = Cursors.Default;
                             return;
                         }
-                        iAddModbusDevice.szAICount = szTmp;
+                        ModbusDevice.szAICount = szTmp;
                     }
                     catch  //err
                     {
@@ -3769,7 +3769,7 @@ namespace SMS_Utility
                             this.Cursor = Cursors.Default;
                             return;
                         }
-                        iAddModbusDevice.szAIAddr = szTmp;
+                        ModbusDevice.szAIAddr = szTmp;
                     }
                     catch  //err
                     {
@@ -3787,13 +3787,13 @@ namespace SMS_Utility
                         // Format and type are read only when the AI count is above 0. A selection
                         // that is not found leaves the fields unset without a message. The stored
                         // number is the table index as text.
-                        if (Convert.ToUInt32(iAddModbusDevice.szAICount) > 0)
+                        if (Convert.ToUInt32(ModbusDevice.szAICount) > 0)
                         {
                             szTmp = dgvParam[1, iRow].Value.ToString();//添加新增值串列尋找
                             if(SearchDataFormat(szTmp)!=-1)
                             {
-                                iAddModbusDevice.szAIDataFormat = szTmp;//取得名稱
-                                iAddModbusDevice.szAIDataFormatNum = Convert.ToString(SearchDataFormat(szTmp));//取得編號
+                                ModbusDevice.szAIDataFormat = szTmp;//取得名稱
+                                ModbusDevice.szAIDataFormatNum = Convert.ToString(SearchDataFormat(szTmp));//取得編號
                             }
                         }
                     }
@@ -3811,13 +3811,13 @@ namespace SMS_Utility
                     iRow = 11;
                     try
                     {
-                        if (Convert.ToUInt32(iAddModbusDevice.szAICount) > 0)
+                        if (Convert.ToUInt32(ModbusDevice.szAICount) > 0)
                         {
                             szTmp = dgvParam[1, iRow].Value.ToString();//添加新增值串列尋找
                             if (SearchType(szTmp, (byte)0) != -1)
                             {
-                                iAddModbusDevice.szAIType = szTmp;//取得名稱
-                                iAddModbusDevice.szAITypeNum = Convert.ToString(SearchType(szTmp, (byte)0));//取得編號
+                                ModbusDevice.szAIType = szTmp;//取得名稱
+                                ModbusDevice.szAITypeNum = Convert.ToString(SearchType(szTmp, (byte)0));//取得編號
                             }
                         }
                     }
@@ -3844,7 +3844,7 @@ namespace SMS_Utility
                             this.Cursor = Cursors.Default;
                             return;
                         }
-                        iAddModbusDevice.szAOCount = szTmp;
+                        ModbusDevice.szAOCount = szTmp;
                     }
                     catch  //err
                     {
@@ -3868,7 +3868,7 @@ namespace SMS_Utility
                             this.Cursor = Cursors.Default;
                             return;
                         }
-                        iAddModbusDevice.szAOAddr = szTmp;
+                        ModbusDevice.szAOAddr = szTmp;
                     }
                     catch  //err
                     {
@@ -3883,13 +3883,13 @@ namespace SMS_Utility
                     iRow = 14;
                     try
                     {
-                        if (Convert.ToUInt32(iAddModbusDevice.szAOCount) > 0)
+                        if (Convert.ToUInt32(ModbusDevice.szAOCount) > 0)
                         {
                             szTmp = dgvParam[1, iRow].Value.ToString();//添加新增值串列尋找
                             if (SearchDataFormat(szTmp) != -1)
                             {
-                                iAddModbusDevice.szAODataFormat = szTmp;//取得名稱
-                                iAddModbusDevice.szAODataFormatNum = Convert.ToString(SearchDataFormat(szTmp));//取得編號
+                                ModbusDevice.szAODataFormat = szTmp;//取得名稱
+                                ModbusDevice.szAODataFormatNum = Convert.ToString(SearchDataFormat(szTmp));//取得編號
                             }
                         }
                     }
@@ -3907,13 +3907,13 @@ namespace SMS_Utility
                     iRow = 15;
                     try
                     {
-                        if (Convert.ToUInt32(iAddModbusDevice.szAOCount) > 0)
+                        if (Convert.ToUInt32(ModbusDevice.szAOCount) > 0)
                         {
                             szTmp = dgvParam[1, iRow].Value.ToString();
                             if (SearchType(szTmp, (byte)1) != -1)
                             {
-                                iAddModbusDevice.szAOType = szTmp;//取得名稱
-                                iAddModbusDevice.szAOTypeNum = Convert.ToString(SearchType(szTmp, (byte)1));//取得編號
+                                ModbusDevice.szAOType = szTmp;//取得名稱
+                                ModbusDevice.szAOTypeNum = Convert.ToString(SearchType(szTmp, (byte)1));//取得編號
                             }
                         }
                     }
@@ -3927,7 +3927,7 @@ namespace SMS_Utility
                     }
                     #endregion
 
-                    ModbusDataList.Add(iAddModbusDevice);
+                    ModbusDataList.Add(ModbusDevice);
                     // The new node is named by the new entry's index: with two devices listed, the
                     // new one is entry 2 and its node is the prefix + "2".
                     szTmp = Global.szMBChildNodeName + (iModbusDevice).ToString();
@@ -3950,7 +3950,7 @@ namespace SMS_Utility
                     try   //Select Modbus Device
                     {
                         szTmp = dgvParam[1, iRow].Value.ToString();
-                        iAddModbusDevice.szModuleName = szTmp;
+                        ModbusDevice.szModuleName = szTmp;
                     }
                     catch
                     {
@@ -3975,7 +3975,7 @@ namespace SMS_Utility
                                 return;
                             }
 
-                            iAddModbusDevice.szCustomerModuleName = szTmp;
+                            ModbusDevice.szCustomerModuleName = szTmp;
                         }
                         catch
                         {
@@ -4015,13 +4015,13 @@ namespace SMS_Utility
                     // against itself.
                     if (ModbusDataList[frmParamVar.itvChild].szSlaveID == szTmp)
                     {
-                        iAddModbusDevice.szSlaveID = szTmp;
+                        ModbusDevice.szSlaveID = szTmp;
                     }
                     else if (SearchRepeatSlaveID(szTmp))
                     {
-                        if (iAddModbusDevice.szModuleName == Global.szCustomerDeviceName)
+                        if (ModbusDevice.szModuleName == Global.szCustomerDeviceName)
                         {
-                            if (SearchRepeatSlaveCustomerName(iAddModbusDevice.szCustomerModuleName, szTmp))
+                            if (SearchRepeatSlaveCustomerName(ModbusDevice.szCustomerModuleName, szTmp))
                             {
                                 szRet = rm.GetString("strRepeatSlaveID");
                                 MessageBox.Show(szRet);
@@ -4030,12 +4030,12 @@ namespace SMS_Utility
                             }
                             else
                             {
-                                iAddModbusDevice.szSlaveID = szTmp;
+                                ModbusDevice.szSlaveID = szTmp;
                             }
                         }
                         else
                         {
-                            if (SearchRepeatSlaveName(iAddModbusDevice.szModuleName, szTmp))
+                            if (SearchRepeatSlaveName(ModbusDevice.szModuleName, szTmp))
                             {
                                 szRet = rm.GetString("strRepeatSlaveID");
                                 MessageBox.Show(szRet);
@@ -4044,13 +4044,13 @@ namespace SMS_Utility
                             }
                             else
                             {
-                                iAddModbusDevice.szSlaveID = szTmp;
+                                ModbusDevice.szSlaveID = szTmp;
                             }
                         }
                     }
                     else
                     {
-                        iAddModbusDevice.szSlaveID = szTmp;
+                        ModbusDevice.szSlaveID = szTmp;
                     }
                     #endregion
 
@@ -4068,7 +4068,7 @@ namespace SMS_Utility
                             this.Cursor = Cursors.Default;
                             return;
                         }
-                        iAddModbusDevice.szDICount = szTmp;
+                        ModbusDevice.szDICount = szTmp;
                     }
                     catch  //err
                     {
@@ -4093,7 +4093,7 @@ namespace SMS_Utility
                             this.Cursor = Cursors.Default;
                             return;
                         }
-                        iAddModbusDevice.szDIAddr = szTmp;
+                        ModbusDevice.szDIAddr = szTmp;
                     }
                     catch  //err
                     {
@@ -4118,7 +4118,7 @@ namespace SMS_Utility
                             this.Cursor = Cursors.Default;
                             return;
                         }
-                        iAddModbusDevice.szDOCount = szTmp;
+                        ModbusDevice.szDOCount = szTmp;
                     }
                     catch  //err
                     {
@@ -4143,7 +4143,7 @@ namespace SMS_Utility
                             this.Cursor = Cursors.Default;
                             return;
                         }
-                        iAddModbusDevice.szDOAddr = szTmp;
+                        ModbusDevice.szDOAddr = szTmp;
                     }
                     catch  //err
                     {
@@ -4168,7 +4168,7 @@ namespace SMS_Utility
                             this.Cursor = Cursors.Default;
                             return;
                         }
-                        iAddModbusDevice.szAICount = szTmp;
+                        ModbusDevice.szAICount = szTmp;
                     }
                     catch  //err
                     {
@@ -4193,7 +4193,7 @@ namespace SMS_Utility
                             this.Cursor = Cursors.Default;
                             return;
                         }
-                        iAddModbusDevice.szAIAddr = szTmp;
+                        ModbusDevice.szAIAddr = szTmp;
                     }
                     catch  //err
                     {
@@ -4209,13 +4209,13 @@ namespace SMS_Utility
                     iCmdIndex = 10;
                     try
                     {
-                        if (Convert.ToUInt32(iAddModbusDevice.szAICount) > 0)
+                        if (Convert.ToUInt32(ModbusDevice.szAICount) > 0)
                         {
                             szTmp = dgvParam[1, iRow].Value.ToString();//添加新增值串列尋找
                             if (SearchDataFormat(szTmp) != -1)
                             {
-                                iAddModbusDevice.szAIDataFormat = szTmp;//取得名稱
-                                iAddModbusDevice.szAIDataFormatNum = Convert.ToString(SearchDataFormat(szTmp));//取得編號
+                                ModbusDevice.szAIDataFormat = szTmp;//取得名稱
+                                ModbusDevice.szAIDataFormatNum = Convert.ToString(SearchDataFormat(szTmp));//取得編號
                             }
                         }
                     }
@@ -4234,13 +4234,13 @@ namespace SMS_Utility
                     iCmdIndex = 11;
                     try
                     {
-                        if (Convert.ToUInt32(iAddModbusDevice.szAICount) > 0)
+                        if (Convert.ToUInt32(ModbusDevice.szAICount) > 0)
                         {
                             szTmp = dgvParam[1, iRow].Value.ToString();//添加新增值串列尋找
                             if (SearchType(szTmp, (byte)0) != -1)
                             {
-                                iAddModbusDevice.szAIType = szTmp;//取得名稱
-                                iAddModbusDevice.szAITypeNum = Convert.ToString(SearchType(szTmp, (byte)0));//取得編號
+                                ModbusDevice.szAIType = szTmp;//取得名稱
+                                ModbusDevice.szAITypeNum = Convert.ToString(SearchType(szTmp, (byte)0));//取得編號
                             }
                         }
                     }
@@ -4268,7 +4268,7 @@ namespace SMS_Utility
                             this.Cursor = Cursors.Default;
                             return;
                         }
-                        iAddModbusDevice.szAOCount = szTmp;
+                        ModbusDevice.szAOCount = szTmp;
                     }
                     catch  //err
                     {
@@ -4293,7 +4293,7 @@ namespace SMS_Utility
                             this.Cursor = Cursors.Default;
                             return;
                         }
-                        iAddModbusDevice.szAOAddr = szTmp;
+                        ModbusDevice.szAOAddr = szTmp;
                     }
                     catch  //err
                     {
@@ -4309,13 +4309,13 @@ namespace SMS_Utility
                     iCmdIndex = 14;
                     try
                     {
-                        if (Convert.ToUInt32(iAddModbusDevice.szAOCount) > 0)
+                        if (Convert.ToUInt32(ModbusDevice.szAOCount) > 0)
                         {
                             szTmp = dgvParam[1, iRow].Value.ToString();//添加新增值串列尋找
                             if (SearchDataFormat(szTmp) != -1)
                             {
-                                iAddModbusDevice.szAODataFormat = szTmp;//取得名稱
-                                iAddModbusDevice.szAODataFormatNum = Convert.ToString(SearchDataFormat(szTmp));//取得編號
+                                ModbusDevice.szAODataFormat = szTmp;//取得名稱
+                                ModbusDevice.szAODataFormatNum = Convert.ToString(SearchDataFormat(szTmp));//取得編號
                             }
                         }
                     }
@@ -4334,13 +4334,13 @@ namespace SMS_Utility
                     iCmdIndex = 15;
                     try
                     {
-                        if (Convert.ToUInt32(iAddModbusDevice.szAOCount) > 0)
+                        if (Convert.ToUInt32(ModbusDevice.szAOCount) > 0)
                         {
                             szTmp = dgvParam[1, iRow].Value.ToString();
                             if (SearchType(szTmp, (byte)1) != -1)
                             {
-                                iAddModbusDevice.szAOType = szTmp;//取得名稱
-                                iAddModbusDevice.szAOTypeNum = Convert.ToString(SearchType(szTmp, (byte)1));//取得編號
+                                ModbusDevice.szAOType = szTmp;//取得名稱
+                                ModbusDevice.szAOTypeNum = Convert.ToString(SearchType(szTmp, (byte)1));//取得編號
                             }
                         }
                     }
@@ -4354,7 +4354,7 @@ namespace SMS_Utility
                     #endregion
 
                     // The whole entry at the selected index is replaced.
-                    ModbusDataList[frmParamVar.itvChild] = iAddModbusDevice;
+                    ModbusDataList[frmParamVar.itvChild] = ModbusDevice;
                     return;
                 }
 

@@ -851,7 +851,7 @@ namespace SMS_Utility
             MFrm.tspMainProgress.Value = 0;             
 
             bool bLoginStatus = false;
-            bLoginStatus = Getting.getMachineID(out strMem, out strStationID);
+            bLoginStatus = Getting.getMachineID(out strStationID, out strMem);
             if (bLoginStatus == false)
             {
                 // On the first, automatic call a failed login returns quietly. Every later failure
@@ -1037,7 +1037,7 @@ namespace SMS_Utility
             MFrm.tspMainProgress.Value = 0;
 
             bool bLoginStatus = false;                                                        
-            bLoginStatus = Getting.getMachineID(out strMem, out strStationID);
+            bLoginStatus = Getting.getMachineID(out strStationID, out strMem);
             if (bLoginStatus == false)
             {
                 this.Cursor = Cursors.Default;
@@ -1681,8 +1681,8 @@ namespace SMS_Utility
             string StrPath = System.Windows.Forms.Application.StartupPath;
             FileStream fs = null;
             string sLine;
-            int k = 0;
-            int l = 0;
+            int iDeviceIndex = 0;
+            int iWhichTypeCode = 0;
 
             try
             {
@@ -1710,17 +1710,17 @@ namespace SMS_Utility
                     }
                     if (sLine == "[DEVICE]")
                     {
-                        l = 1;
+                        iWhichTypeCode = 1;
                     }
                     else if (sLine == "[AI-TYPECODE]")
                     {
-                        l = 2;
+                        iWhichTypeCode = 2;
                     }
                     else if (sLine == "[AO-TYPECODE]")
                     {
-                        l = 3;
+                        iWhichTypeCode = 3;
                     }
-                    else if (l == 1)
+                    else if (iWhichTypeCode == 1)
                     {                        
                         // Inside [DEVICE], a line in brackets starts a new device entry and its
                         // name is the text between the brackets. For example, "[ABC-1]" gives
@@ -1728,8 +1728,8 @@ namespace SMS_Utility
                         if (sLine.Substring(0, 1) == "[")
                         {                            
                             Lannotra_Modbus_Num++;                            
-                            k = Lannotra_Modbus_Num - 1;                            
-                            Lannotra_Mdev[k].name = sLine.Substring(1,sLine.Length - 2);                            
+                            iDeviceIndex = Lannotra_Modbus_Num - 1;                            
+                            Lannotra_Mdev[iDeviceIndex].name = sLine.Substring(1,sLine.Length - 2);                            
                         }
                         else
                         {
@@ -1744,39 +1744,39 @@ namespace SMS_Utility
                             string[] sArray = sLine.Split('=');
                             if (sArray[0] == "NAMEID")
                             {
-                                Lannotra_Mdev[k].NameID = Convert.ToUInt32(sArray[1]);                                
+                                Lannotra_Mdev[iDeviceIndex].NameID = Convert.ToUInt32(sArray[1]);                                
                             }
                             else if (sArray[0] == "DILEN")
                             {
-                                Lannotra_Mdev[k].DILen = Convert.ToUInt32(sArray[1]);                                
+                                Lannotra_Mdev[iDeviceIndex].DILen = Convert.ToUInt32(sArray[1]);                                
                             }
                             else if (sArray[0] == "DOLEN")
                             {
-                                Lannotra_Mdev[k].DOLen = Convert.ToUInt32(sArray[1]);                                
+                                Lannotra_Mdev[iDeviceIndex].DOLen = Convert.ToUInt32(sArray[1]);                                
                             }
                             else if (sArray[0] == "AILEN")
                             {
-                                Lannotra_Mdev[k].AILen = Convert.ToUInt32(sArray[1]);                                
+                                Lannotra_Mdev[iDeviceIndex].AILen = Convert.ToUInt32(sArray[1]);                                
                             }
                             else if (sArray[0] == "AOLEN")
                             {
-                                Lannotra_Mdev[k].AOLen = Convert.ToUInt32(sArray[1]);                                
+                                Lannotra_Mdev[iDeviceIndex].AOLen = Convert.ToUInt32(sArray[1]);                                
                             }
                             else if (sArray[0] == "DIADDR")
                             {
-                                Lannotra_Mdev[k].DIAddr = Convert.ToUInt32(sArray[1]);                                
+                                Lannotra_Mdev[iDeviceIndex].DIAddr = Convert.ToUInt32(sArray[1]);                                
                             }
                             else if (sArray[0] == "DOADDR")
                             {
-                                Lannotra_Mdev[k].DOAddr = Convert.ToUInt32(sArray[1]);                                
+                                Lannotra_Mdev[iDeviceIndex].DOAddr = Convert.ToUInt32(sArray[1]);                                
                             }
                             else if (sArray[0] == "AIADDR")
                             {
-                                Lannotra_Mdev[k].AIAddr = Convert.ToUInt32(sArray[1]);                                
+                                Lannotra_Mdev[iDeviceIndex].AIAddr = Convert.ToUInt32(sArray[1]);                                
                             }
                             else if (sArray[0] == "AOADDR")
                             {
-                                Lannotra_Mdev[k].AOAddr = Convert.ToUInt32(sArray[1]);                                
+                                Lannotra_Mdev[iDeviceIndex].AOAddr = Convert.ToUInt32(sArray[1]);                                
                             }
                             else if (sArray[0] == "AI_DATA_FORMATION")
                             {
@@ -1785,19 +1785,19 @@ namespace SMS_Utility
                                 // length keeps the full count.
                                 if (sArray[1] == "")
                                 {
-                                    Lannotra_Mdev[k].AI_DataFormat_Len = 0;
+                                    Lannotra_Mdev[iDeviceIndex].AI_DataFormat_Len = 0;
                                 }
                                 else
                                 {
                                     string[] sTemp = sArray[1].Split(',');
-                                    Lannotra_Mdev[k].AI_DataFormat_Len = (uint)sTemp.Length;
+                                    Lannotra_Mdev[iDeviceIndex].AI_DataFormat_Len = (uint)sTemp.Length;
                                     for (int j = 0; j < sTemp.Length; j++)
                                     {
                                         if (j >= 3)
                                         {
                                             break;
                                         }
-                                        Lannotra_Mdev[k].AI_DataFormat[j] = Convert.ToUInt32(sTemp[j]);                                        
+                                        Lannotra_Mdev[iDeviceIndex].AI_DataFormat[j] = Convert.ToUInt32(sTemp[j]);                                        
                                     }
                                 }
                             }
@@ -1805,19 +1805,19 @@ namespace SMS_Utility
                             {
                                 if (sArray[1] == "")
                                 {
-                                    Lannotra_Mdev[k].AO_DataFormat_Len = 0;
+                                    Lannotra_Mdev[iDeviceIndex].AO_DataFormat_Len = 0;
                                 }
                                 else
                                 {
                                     string[] sTemp = sArray[1].Split(',');
-                                    Lannotra_Mdev[k].AO_DataFormat_Len = (uint)sTemp.Length;
+                                    Lannotra_Mdev[iDeviceIndex].AO_DataFormat_Len = (uint)sTemp.Length;
                                     for (int j = 0; j < sTemp.Length; j++)
                                     {
                                         if (j >= 3)
                                         {
                                             break;
                                         }
-                                        Lannotra_Mdev[k].AO_DataFormat[j] = Convert.ToUInt32(sTemp[j]);                                       
+                                        Lannotra_Mdev[iDeviceIndex].AO_DataFormat[j] = Convert.ToUInt32(sTemp[j]);                                       
                                     }
                                 }
                             }                            
@@ -1825,12 +1825,12 @@ namespace SMS_Utility
                             {
                                 if (sArray[1] == "")
                                 {
-                                    Lannotra_Mdev[k].AI_Type_Len = 0;
+                                    Lannotra_Mdev[iDeviceIndex].AI_Type_Len = 0;
                                 }
                                 else
                                 {
                                     string[] sTemp = sArray[1].Split(',');
-                                    Lannotra_Mdev[k].AI_Type_Len = (uint)sTemp.Length;
+                                    Lannotra_Mdev[iDeviceIndex].AI_Type_Len = (uint)sTemp.Length;
                                     // Up to 32 type codes are stored per device. The length still
                                     // records the full count given in the file.
                                     for (int j = 0; j < sTemp.Length; j++)
@@ -1839,7 +1839,7 @@ namespace SMS_Utility
                                         {
                                             break;
                                         }
-                                        Lannotra_Mdev[k].AI_Type[j] = Convert.ToUInt32(sTemp[j]);                                       
+                                        Lannotra_Mdev[iDeviceIndex].AI_Type[j] = Convert.ToUInt32(sTemp[j]);                                       
                                     }
                                 }
                             }
@@ -1847,60 +1847,60 @@ namespace SMS_Utility
                             {
                                 if (sArray[1] == "")
                                 {
-                                    Lannotra_Mdev[k].AO_Type_Len = 0;
+                                    Lannotra_Mdev[iDeviceIndex].AO_Type_Len = 0;
                                 }
                                 else
                                 {
                                     string[] sTemp = sArray[1].Split(',');
-                                    Lannotra_Mdev[k].AO_Type_Len = (uint)sTemp.Length;
+                                    Lannotra_Mdev[iDeviceIndex].AO_Type_Len = (uint)sTemp.Length;
                                     for (int j = 0; j < sTemp.Length; j++)
                                     {
                                         if (j >= 32)
                                         {
                                             break;
                                         }
-                                        Lannotra_Mdev[k].AO_Type[j] = Convert.ToUInt32(sTemp[j]);
+                                        Lannotra_Mdev[iDeviceIndex].AO_Type[j] = Convert.ToUInt32(sTemp[j]);
                                     }
                                 }
                             }                            
                         }
                     }
-                    else if (l == 2)
+                    else if (iWhichTypeCode == 2)
                     {
                         // AI type lines have the form "code=dotNum,min,max,unit". The code is both
                         // the table index and the two-digit label. For example, "5=2,0,10,1" gives
                         // the name "[05]0~10V", because unit 1 maps to "V".
-                        int t = 0;
+                        int iTypeCode = 0;
                         string[] sArray = sLine.Split('=');
-                        t = Convert.ToInt32(sArray[0]);                        
+                        iTypeCode = Convert.ToInt32(sArray[0]);                        
                         string[] sTemp = sArray[1].Split(',');
 
-                        AiTypeCode[t].dotNum = Convert.ToInt32(sTemp[0]);
-                        AiTypeCode[t].iMinVal = Convert.ToSingle(sTemp[1]);
-                        AiTypeCode[t].iMaxVal = Convert.ToSingle(sTemp[2]);
-                        AiTypeCode[t].iUnit = Convert.ToInt32(sTemp[3]);                        
+                        AiTypeCode[iTypeCode].dotNum = Convert.ToInt32(sTemp[0]);
+                        AiTypeCode[iTypeCode].iMinVal = Convert.ToSingle(sTemp[1]);
+                        AiTypeCode[iTypeCode].iMaxVal = Convert.ToSingle(sTemp[2]);
+                        AiTypeCode[iTypeCode].iUnit = Convert.ToInt32(sTemp[3]);                        
                         // The unit index selects a string from szUnit, which frmParameters_Load
                         // fills before this method runs. Indices that were not filled add nothing
                         // to the name.
-                        AiTypeCode[t].szTypeName = "[" + t.ToString("00") + "]" + sTemp[1] + "~" + sTemp[2] + szUnit[AiTypeCode[t].iUnit];                        
+                        AiTypeCode[iTypeCode].szTypeName = "[" + iTypeCode.ToString("00") + "]" + sTemp[1] + "~" + sTemp[2] + szUnit[AiTypeCode[iTypeCode].iUnit];                        
                     }
-                    else if (l == 3)
+                    else if (iWhichTypeCode == 3)
                     {
                         // AO type lines add two 16-bit values before the unit:
                         // "code=dotNum,min,max,pHex,nHex,unit". The display name is built the same
                         // way as for AI.
-                        int t = 0;
+                        int iTypeCode = 0;
                         string[] sArray = sLine.Split('=');
-                        t = Convert.ToInt32(sArray[0]);                        
+                        iTypeCode = Convert.ToInt32(sArray[0]);                        
                         string[] sTemp = sArray[1].Split(',');
 
-                        AoTypeCode[t].dotNum = Convert.ToInt32(sTemp[0]);
-                        AoTypeCode[t].iMinVal = Convert.ToSingle(sTemp[1]);
-                        AoTypeCode[t].iMaxVal = Convert.ToSingle(sTemp[2]);
-                        AoTypeCode[t].iPHex = Convert.ToUInt16(sTemp[3]);
-                        AoTypeCode[t].iNHex = Convert.ToUInt16(sTemp[4]);
-                        AoTypeCode[t].iUnit = Convert.ToInt32(sTemp[5]);                        
-                        AoTypeCode[t].szTypeName = "[" + t.ToString("00") + "]" + sTemp[1] + "~" + sTemp[2] + szUnit[AoTypeCode[t].iUnit];                        
+                        AoTypeCode[iTypeCode].dotNum = Convert.ToInt32(sTemp[0]);
+                        AoTypeCode[iTypeCode].iMinVal = Convert.ToSingle(sTemp[1]);
+                        AoTypeCode[iTypeCode].iMaxVal = Convert.ToSingle(sTemp[2]);
+                        AoTypeCode[iTypeCode].iPHex = Convert.ToUInt16(sTemp[3]);
+                        AoTypeCode[iTypeCode].iNHex = Convert.ToUInt16(sTemp[4]);
+                        AoTypeCode[iTypeCode].iUnit = Convert.ToInt32(sTemp[5]);                        
+                        AoTypeCode[iTypeCode].szTypeName = "[" + iTypeCode.ToString("00") + "]" + sTemp[1] + "~" + sTemp[2] + szUnit[AoTypeCode[iTypeCode].iUnit];                        
                     }
                 }
                 sr.Close();
@@ -2205,14 +2205,14 @@ namespace SMS_Utility
         /// </summary>
         private void btnMBAdd_Click(object sender, EventArgs e)
         {
-            ConfigInfo.Modbus_Data ModbusAddr = new ConfigInfo.Modbus_Data();
+            ConfigInfo.Modbus_Data ModbusDevice = new ConfigInfo.Modbus_Data();
             string szMsg;
-            int iMBName;
+            int ilvMBLen;
 
-            iMBName = lvMB.Items.Count;
+            ilvMBLen = lvMB.Items.Count;
             if (lvMB.Items.Count < iModbusDeviceSize)
             {
-                // ModbusAddr.Type不存到device中, 取ModbusAddr的格式時, 可以由ModbusAddr.NameID來識別
+                // ModbusDevice.Type不存到device中, 取ModbusDevice的格式時, 可以由ModbusDevice.NameID來識別
                 if (txtMBSlaveID.Text == "")
                 {
                     szMsg = rm.GetString("strInputSlaveID");
@@ -2230,7 +2230,7 @@ namespace SMS_Utility
 
                 if (txtMBSlaveID.Text != "")
                 {
-                    ModbusAddr.bSlaveID = Convert.ToByte(txtMBSlaveID.Text);
+                    ModbusDevice.bSlaveID = Convert.ToByte(txtMBSlaveID.Text);
                 }
                 if (cbMBName.Text != "")
                 { 
@@ -2238,48 +2238,48 @@ namespace SMS_Utility
                     // so a later selection reopens it in editable mode.
                     if (cbMBName.Text == Global.szMBOther)
                     {
-                        ModbusAddr.name = txtMBOtherName.Text;
-                        ModbusAddr.NameID = 0;          
+                        ModbusDevice.name = txtMBOtherName.Text;
+                        ModbusDevice.NameID = 0;          
                     }
                     else
                     {    
-                        ModbusAddr.name = cbMBName.Text;
-                        ModbusAddr.NameID = SearchNameID(ModbusAddr.name);      
+                        ModbusDevice.name = cbMBName.Text;
+                        ModbusDevice.NameID = SearchNameID(ModbusDevice.name);      
                     }
                 }
                 // Empty fields keep the default value of Modbus_Data. Convert.ToByte throws on
                 // counts above 255, but the TextChanged limits keep counts at 32 or less.
                 if (txtDICount.Text != "")
                 {
-                    ModbusAddr.bDICount = Convert.ToByte(txtDICount.Text);
+                    ModbusDevice.bDICount = Convert.ToByte(txtDICount.Text);
                 }
                 if (txtDIAddr.Text != "")
                 {
-                    ModbusAddr.usDIAddr = Convert.ToUInt16(txtDIAddr.Text);
+                    ModbusDevice.usDIAddr = Convert.ToUInt16(txtDIAddr.Text);
                 }
                 if (txtDOCount.Text != "")
                 {
-                    ModbusAddr.bDOCount = Convert.ToByte(txtDOCount.Text);
+                    ModbusDevice.bDOCount = Convert.ToByte(txtDOCount.Text);
                 }
                 if (txtDOAddr.Text != "")
                 {
-                    ModbusAddr.usDOAddr = Convert.ToUInt16(txtDOAddr.Text);
+                    ModbusDevice.usDOAddr = Convert.ToUInt16(txtDOAddr.Text);
                 }
                 if (txtAICount.Text != "")
                 {
-                    ModbusAddr.bAICount = Convert.ToByte(txtAICount.Text);
+                    ModbusDevice.bAICount = Convert.ToByte(txtAICount.Text);
                 }
                 if (txtAIAddr.Text != "")
                 {
-                    ModbusAddr.usAIAddr = Convert.ToUInt16(txtAIAddr.Text);
+                    ModbusDevice.usAIAddr = Convert.ToUInt16(txtAIAddr.Text);
                 }
                 if (txtAOCount.Text != "")
                 {
-                    ModbusAddr.bAOCount = Convert.ToByte(txtAOCount.Text);
+                    ModbusDevice.bAOCount = Convert.ToByte(txtAOCount.Text);
                 }
                 if (txtAOAddr.Text != "")
                 {
-                    ModbusAddr.usAOAddr = Convert.ToUInt16(txtAOAddr.Text);
+                    ModbusDevice.usAOAddr = Convert.ToUInt16(txtAOAddr.Text);
                 }
                 // Formats and types are stored only when their list is enabled and the text maps
                 // to a known code. Otherwise the defaults are kept, and EncodeModbusCmd still
@@ -2288,56 +2288,56 @@ namespace SMS_Utility
                 {
                     if (SearchDataFormat(cbAIFormat.Text) != -1)
                     {
-                        ModbusAddr.szAIDataFormat = cbAIFormat.Text;  
-                        ModbusAddr.bAIDataFormat = Convert.ToByte(SearchDataFormat(cbAIFormat.Text));
+                        ModbusDevice.szAIDataFormat = cbAIFormat.Text;  
+                        ModbusDevice.bAIDataFormat = Convert.ToByte(SearchDataFormat(cbAIFormat.Text));
                     }
                 }
                 if (cbAOFormat.Enabled == true)
                 {
                     if (SearchDataFormat(cbAOFormat.Text) != -1)
                     {
-                        ModbusAddr.szAODataFormat = cbAOFormat.Text;
-                        ModbusAddr.bAODataFormat = Convert.ToByte(SearchDataFormat(cbAOFormat.Text));
+                        ModbusDevice.szAODataFormat = cbAOFormat.Text;
+                        ModbusDevice.bAODataFormat = Convert.ToByte(SearchDataFormat(cbAOFormat.Text));
                     }
                 }
                 if (cbAIType.Enabled == true)
                 {
                     if (SearchType(cbAIType.Text, 0) != -1)
                     {
-                        ModbusAddr.szAIType = cbAIType.Text;
-                        ModbusAddr.bAIType = Convert.ToByte(SearchType(cbAIType.Text, 0));                        
+                        ModbusDevice.szAIType = cbAIType.Text;
+                        ModbusDevice.bAIType = Convert.ToByte(SearchType(cbAIType.Text, 0));                        
                     }
                 }
                 if (cbAOType.Enabled == true)
                 {
                     if (SearchType(cbAOType.Text, 1) != -1)
                     {
-                        ModbusAddr.szAOType = cbAOType.Text;
-                        ModbusAddr.bAOType = Convert.ToByte(SearchType(cbAOType.Text, 1));
+                        ModbusDevice.szAOType = cbAOType.Text;
+                        ModbusDevice.bAOType = Convert.ToByte(SearchType(cbAOType.Text, 1));
                     }
                 }
 
                 // The list entry and the list view row are added together, so the list indexes
                 // stay aligned with the view rows.
-                ModbusDataList.Add(ModbusAddr);        
+                ModbusDataList.Add(ModbusDevice);        
 
                 //將主機所具有的modbus埠資料顯示到下方的lvMB中                
                 ListViewItem litem = new ListViewItem();
-                litem.Text = (iMBName + 1).ToString();               
-                litem.SubItems.Add(ModbusAddr.name);
-                litem.SubItems.Add(ModbusAddr.bSlaveID.ToString());
-                litem.SubItems.Add(ModbusAddr.bDICount.ToString());
-                litem.SubItems.Add(ModbusAddr.usDIAddr.ToString());
-                litem.SubItems.Add(ModbusAddr.bDOCount.ToString());
-                litem.SubItems.Add(ModbusAddr.usDOAddr.ToString());
-                litem.SubItems.Add(ModbusAddr.bAICount.ToString());
-                litem.SubItems.Add(ModbusAddr.usAIAddr.ToString());
-                litem.SubItems.Add(ModbusAddr.szAIDataFormat);
-                litem.SubItems.Add(ModbusAddr.szAIType);
-                litem.SubItems.Add(ModbusAddr.bAOCount.ToString());
-                litem.SubItems.Add(ModbusAddr.usAOAddr.ToString());
-                litem.SubItems.Add(ModbusAddr.szAODataFormat);
-                litem.SubItems.Add(ModbusAddr.szAOType);
+                litem.Text = (ilvMBLen + 1).ToString();               
+                litem.SubItems.Add(ModbusDevice.name);
+                litem.SubItems.Add(ModbusDevice.bSlaveID.ToString());
+                litem.SubItems.Add(ModbusDevice.bDICount.ToString());
+                litem.SubItems.Add(ModbusDevice.usDIAddr.ToString());
+                litem.SubItems.Add(ModbusDevice.bDOCount.ToString());
+                litem.SubItems.Add(ModbusDevice.usDOAddr.ToString());
+                litem.SubItems.Add(ModbusDevice.bAICount.ToString());
+                litem.SubItems.Add(ModbusDevice.usAIAddr.ToString());
+                litem.SubItems.Add(ModbusDevice.szAIDataFormat);
+                litem.SubItems.Add(ModbusDevice.szAIType);
+                litem.SubItems.Add(ModbusDevice.bAOCount.ToString());
+                litem.SubItems.Add(ModbusDevice.usAOAddr.ToString());
+                litem.SubItems.Add(ModbusDevice.szAODataFormat);
+                litem.SubItems.Add(ModbusDevice.szAOType);
                 lvMB.Items.Add(litem);
             }
             else
@@ -2456,14 +2456,14 @@ namespace SMS_Utility
         /// </summary>
         private void btnMbUpdate_Click(object sender, EventArgs e)
         {
-            ConfigInfo.Modbus_Data ModbusAddr = new ConfigInfo.Modbus_Data();
+            ConfigInfo.Modbus_Data ModbusDevice = new ConfigInfo.Modbus_Data();
             string szMsg;
             int iMBName;
 
             iMBName = lvMB.Items.Count;
             if (lvMB.Items.Count <= iModbusDeviceSize)
             {
-                // ModbusAddr.Type不存到device中, 取ModbusAddr的格式時, 可以由ModbusAddr.NameID來識別
+                // ModbusDevice.Type不存到device中, 取ModbusDevice的格式時, 可以由ModbusDevice.NameID來識別
                 if (txtMBSlaveID.Text == "")
                 {
                     szMsg = rm.GetString("strInputSlaveID");
@@ -2473,107 +2473,107 @@ namespace SMS_Utility
                 }
                 if (txtMBSlaveID.Text != "")
                 {
-                    ModbusAddr.bSlaveID = Convert.ToByte(txtMBSlaveID.Text);
+                    ModbusDevice.bSlaveID = Convert.ToByte(txtMBSlaveID.Text);
                 }
                 if (cbMBName.Text != "")
                 {
                     if (cbMBName.Text == Global.szMBOther)
                     {
-                        ModbusAddr.name = txtMBOtherName.Text;
+                        ModbusDevice.name = txtMBOtherName.Text;
                         // Here an "other" name is looked up in the catalogue. A name not found
                         // there gets NameID 0 and stays an "other" device.
-                        ModbusAddr.NameID = SearchNameID(ModbusAddr.name);
+                        ModbusDevice.NameID = SearchNameID(ModbusDevice.name);
                     }
                     else
                     {
-                        ModbusAddr.name = cbMBName.Text;
-                        ModbusAddr.NameID = SearchNameID(ModbusAddr.name);
+                        ModbusDevice.name = cbMBName.Text;
+                        ModbusDevice.NameID = SearchNameID(ModbusDevice.name);
                     }
                 }
                 if (txtDICount.Text != "")
                 {
-                    ModbusAddr.bDICount = Convert.ToByte(txtDICount.Text);
+                    ModbusDevice.bDICount = Convert.ToByte(txtDICount.Text);
                 }
                 if (txtDIAddr.Text != "")
                 {
-                    ModbusAddr.usDIAddr = Convert.ToUInt16(txtDIAddr.Text);
+                    ModbusDevice.usDIAddr = Convert.ToUInt16(txtDIAddr.Text);
                 }
                 if (txtDOCount.Text != "")
                 {
-                    ModbusAddr.bDOCount = Convert.ToByte(txtDOCount.Text);
+                    ModbusDevice.bDOCount = Convert.ToByte(txtDOCount.Text);
                 }
                 if (txtDOAddr.Text != "")
                 {
-                    ModbusAddr.usDOAddr = Convert.ToUInt16(txtDOAddr.Text);
+                    ModbusDevice.usDOAddr = Convert.ToUInt16(txtDOAddr.Text);
                 }
                 if (txtAICount.Text != "")
                 {
-                    ModbusAddr.bAICount = Convert.ToByte(txtAICount.Text);
+                    ModbusDevice.bAICount = Convert.ToByte(txtAICount.Text);
                 }
                 if (txtAIAddr.Text != "")
                 {
-                    ModbusAddr.usAIAddr = Convert.ToUInt16(txtAIAddr.Text);
+                    ModbusDevice.usAIAddr = Convert.ToUInt16(txtAIAddr.Text);
                 }
                 if (txtAOCount.Text != "")
                 {
-                    ModbusAddr.bAOCount = Convert.ToByte(txtAOCount.Text);
+                    ModbusDevice.bAOCount = Convert.ToByte(txtAOCount.Text);
                 }
                 if (txtAOAddr.Text != "")
                 {
-                    ModbusAddr.usAOAddr = Convert.ToUInt16(txtAOAddr.Text);
+                    ModbusDevice.usAOAddr = Convert.ToUInt16(txtAOAddr.Text);
                 }
                 if (cbAIFormat.Enabled == true)
                 {
                     if (SearchDataFormat(cbAIFormat.Text) != -1)
                     {
-                        ModbusAddr.szAIDataFormat = cbAIFormat.Text;
-                        ModbusAddr.bAIDataFormat = Convert.ToByte(SearchDataFormat(cbAIFormat.Text));
+                        ModbusDevice.szAIDataFormat = cbAIFormat.Text;
+                        ModbusDevice.bAIDataFormat = Convert.ToByte(SearchDataFormat(cbAIFormat.Text));
                     }
                 }
                 if (cbAOFormat.Enabled == true)
                 {
                     if (SearchDataFormat(cbAOFormat.Text) != -1)
                     {
-                        ModbusAddr.szAODataFormat = cbAOFormat.Text;
-                        ModbusAddr.bAODataFormat = Convert.ToByte(SearchDataFormat(cbAOFormat.Text));
+                        ModbusDevice.szAODataFormat = cbAOFormat.Text;
+                        ModbusDevice.bAODataFormat = Convert.ToByte(SearchDataFormat(cbAOFormat.Text));
                     }
                 }
                 if (cbAIType.Enabled == true)
                 {
                     if (SearchType(cbAIType.Text, 0) != -1)
                     {
-                        ModbusAddr.szAIType = cbAIType.Text;
-                        ModbusAddr.bAIType = Convert.ToByte(SearchType(cbAIType.Text, 0));
+                        ModbusDevice.szAIType = cbAIType.Text;
+                        ModbusDevice.bAIType = Convert.ToByte(SearchType(cbAIType.Text, 0));
                     }
                 }
                 if (cbAOType.Enabled == true)
                 {
                     if (SearchType(cbAOType.Text, 1) != -1)
                     {
-                        ModbusAddr.szAOType = cbAOType.Text;
-                        ModbusAddr.bAOType = Convert.ToByte(SearchType(cbAOType.Text, 1));
+                        ModbusDevice.szAOType = cbAOType.Text;
+                        ModbusDevice.bAOType = Convert.ToByte(SearchType(cbAOType.Text, 1));
                     }
                 }
             }               
 
-            this.ModbusDataList[ilvMBSelectIndex] = ModbusAddr;            
+            this.ModbusDataList[ilvMBSelectIndex] = ModbusDevice;            
             // SubItem indexes follow the column order used in AddTolvMB: name, slave, DI count and
             // address, DO count and address, AI count, address, format and type, then AO count,
             // address, format and type.
-            lvMB.Items[ilvMBSelectIndex].SubItems[1].Text = ModbusAddr.name;
-            lvMB.Items[ilvMBSelectIndex].SubItems[2].Text = ModbusAddr.bSlaveID.ToString();
-            lvMB.Items[ilvMBSelectIndex].SubItems[3].Text = ModbusAddr.bDICount.ToString();
-            lvMB.Items[ilvMBSelectIndex].SubItems[4].Text = ModbusAddr.usDIAddr.ToString();
-            lvMB.Items[ilvMBSelectIndex].SubItems[5].Text = ModbusAddr.bDOCount.ToString();
-            lvMB.Items[ilvMBSelectIndex].SubItems[6].Text = ModbusAddr.usDOAddr.ToString();
-            lvMB.Items[ilvMBSelectIndex].SubItems[7].Text = ModbusAddr.bAICount.ToString();
-            lvMB.Items[ilvMBSelectIndex].SubItems[8].Text = ModbusAddr.usAIAddr.ToString();
-            lvMB.Items[ilvMBSelectIndex].SubItems[9].Text = ModbusAddr.szAIDataFormat;
-            lvMB.Items[ilvMBSelectIndex].SubItems[10].Text = ModbusAddr.szAIType;
-            lvMB.Items[ilvMBSelectIndex].SubItems[11].Text = ModbusAddr.bAOCount.ToString();
-            lvMB.Items[ilvMBSelectIndex].SubItems[12].Text = ModbusAddr.usAOAddr.ToString();            
-            lvMB.Items[ilvMBSelectIndex].SubItems[13].Text = ModbusAddr.szAODataFormat;
-            lvMB.Items[ilvMBSelectIndex].SubItems[14].Text = ModbusAddr.szAOType;           
+            lvMB.Items[ilvMBSelectIndex].SubItems[1].Text = ModbusDevice.name;
+            lvMB.Items[ilvMBSelectIndex].SubItems[2].Text = ModbusDevice.bSlaveID.ToString();
+            lvMB.Items[ilvMBSelectIndex].SubItems[3].Text = ModbusDevice.bDICount.ToString();
+            lvMB.Items[ilvMBSelectIndex].SubItems[4].Text = ModbusDevice.usDIAddr.ToString();
+            lvMB.Items[ilvMBSelectIndex].SubItems[5].Text = ModbusDevice.bDOCount.ToString();
+            lvMB.Items[ilvMBSelectIndex].SubItems[6].Text = ModbusDevice.usDOAddr.ToString();
+            lvMB.Items[ilvMBSelectIndex].SubItems[7].Text = ModbusDevice.bAICount.ToString();
+            lvMB.Items[ilvMBSelectIndex].SubItems[8].Text = ModbusDevice.usAIAddr.ToString();
+            lvMB.Items[ilvMBSelectIndex].SubItems[9].Text = ModbusDevice.szAIDataFormat;
+            lvMB.Items[ilvMBSelectIndex].SubItems[10].Text = ModbusDevice.szAIType;
+            lvMB.Items[ilvMBSelectIndex].SubItems[11].Text = ModbusDevice.bAOCount.ToString();
+            lvMB.Items[ilvMBSelectIndex].SubItems[12].Text = ModbusDevice.usAOAddr.ToString();            
+            lvMB.Items[ilvMBSelectIndex].SubItems[13].Text = ModbusDevice.szAODataFormat;
+            lvMB.Items[ilvMBSelectIndex].SubItems[14].Text = ModbusDevice.szAOType;           
         }
 
         /// <summary>
