@@ -703,7 +703,6 @@ namespace SMS_Utility
         {
             int i = 0, j = 0;
             int k = 0;
-            int m = 0;
             int iModbusIndex = 0;
 
             #region ClrdgvParam
@@ -1194,7 +1193,7 @@ namespace SMS_Utility
                         // On a device page, rows sit one lower because Update and Del take rows 0
                         // and 1. If the stored module name is not among the ini devices, only the
                         // blank rows from above are shown.
-                        iModbusIndex = SearchModbusIndex((string)ModbusDataList[iChildIndex].szModuleName);
+                        iModbusIndex = SearchModbusIndex(ModbusDataList[iChildIndex].szModuleName);
 
                         if (iModbusIndex != -1)
                         {
@@ -3154,7 +3153,7 @@ namespace SMS_Utility
             for (i = 0; i < 8; i++)
             {
                 // AI Trigger Parameter
-                bRet = Setting.setAITrigger(EncodeDIAICmd((byte)i, (byte)1), i, out szx);
+                bRet = Setting.setAITrigger(EncodeDIAICmd((byte)i, 1), i, out szx);
                 bRetVal &= bRet;
 
                 MFrm.tspMainProgress.Value += 1;
@@ -3440,7 +3439,7 @@ namespace SMS_Utility
                                 sWords1 = sLine.Split('=');
                                 // AI line format: code=dotNum,min,max,unit. The code indexes a
                                 // 256-entry table, so it must be 0..255.
-                                iTypeCode = (int)Convert.ToInt32(sWords1[0]);
+                                iTypeCode = Convert.ToInt32(sWords1[0]);
                                 sWords = sWords1[1].Split(',');
                                 AiTypeCode[iTypeCode].dotNum = Convert.ToInt32(sWords[0]);
                                 AiTypeCode[iTypeCode].iMinVal = Convert.ToSingle(sWords[1]);
@@ -3467,7 +3466,7 @@ namespace SMS_Utility
                             // AO line format: code=dotNum,min,max,iPHex,iNHex,unit. A bad AO line
                             // is not caught here; the outer catch ends the whole load.
                             sWords1 = sLine.Split('=');
-                            iTypeCode = (int)Convert.ToInt32(sWords1[0]);
+                            iTypeCode = Convert.ToInt32(sWords1[0]);
                             sWords = sWords1[1].Split(',');
                             AoTypeCode[iTypeCode].dotNum = Convert.ToInt32(sWords[0]);
                             AoTypeCode[iTypeCode].iMinVal = Convert.ToSingle(sWords[1]);
@@ -3814,10 +3813,10 @@ namespace SMS_Utility
                         if (Convert.ToUInt32(ModbusDevice.szAICount) > 0)
                         {
                             szTmp = dgvParam[1, iRow].Value.ToString();//添加新增值串列尋找
-                            if (SearchType(szTmp, (byte)0) != -1)
+                            if (SearchType(szTmp, 0) != -1)
                             {
                                 ModbusDevice.szAIType = szTmp;//取得名稱
-                                ModbusDevice.szAITypeNum = Convert.ToString(SearchType(szTmp, (byte)0));//取得編號
+                                ModbusDevice.szAITypeNum = Convert.ToString(SearchType(szTmp, 0));//取得編號
                             }
                         }
                     }
@@ -3910,10 +3909,10 @@ namespace SMS_Utility
                         if (Convert.ToUInt32(ModbusDevice.szAOCount) > 0)
                         {
                             szTmp = dgvParam[1, iRow].Value.ToString();
-                            if (SearchType(szTmp, (byte)1) != -1)
+                            if (SearchType(szTmp, 1) != -1)
                             {
                                 ModbusDevice.szAOType = szTmp;//取得名稱
-                                ModbusDevice.szAOTypeNum = Convert.ToString(SearchType(szTmp, (byte)1));//取得編號
+                                ModbusDevice.szAOTypeNum = Convert.ToString(SearchType(szTmp, 1));//取得編號
                             }
                         }
                     }
@@ -4237,10 +4236,10 @@ namespace SMS_Utility
                         if (Convert.ToUInt32(ModbusDevice.szAICount) > 0)
                         {
                             szTmp = dgvParam[1, iRow].Value.ToString();//添加新增值串列尋找
-                            if (SearchType(szTmp, (byte)0) != -1)
+                            if (SearchType(szTmp, 0) != -1)
                             {
                                 ModbusDevice.szAIType = szTmp;//取得名稱
-                                ModbusDevice.szAITypeNum = Convert.ToString(SearchType(szTmp, (byte)0));//取得編號
+                                ModbusDevice.szAITypeNum = Convert.ToString(SearchType(szTmp, 0));//取得編號
                             }
                         }
                     }
@@ -4337,10 +4336,10 @@ namespace SMS_Utility
                         if (Convert.ToUInt32(ModbusDevice.szAOCount) > 0)
                         {
                             szTmp = dgvParam[1, iRow].Value.ToString();
-                            if (SearchType(szTmp, (byte)1) != -1)
+                            if (SearchType(szTmp, 1) != -1)
                             {
                                 ModbusDevice.szAOType = szTmp;//取得名稱
-                                ModbusDevice.szAOTypeNum = Convert.ToString(SearchType(szTmp, (byte)1));//取得編號
+                                ModbusDevice.szAOTypeNum = Convert.ToString(SearchType(szTmp, 1));//取得編號
                             }
                         }
                     }
@@ -4573,7 +4572,7 @@ namespace SMS_Utility
         {
             String szTmp;
             String szSep = ";";
-            int iTmp = (int)bChNo;
+            int iTmp = bChNo;
 
             szTmp = bChNo.ToString();
             if (bType == 0)
@@ -4743,7 +4742,7 @@ namespace SMS_Utility
         {
             int j = 0;
             int iTmp = 0;
-            int iChNoTmp = (int)bChNo;
+            int iChNoTmp = bChNo;
             
             // A null reply leaves the channel's previous values in place.
             if (src == null)

@@ -2458,9 +2458,7 @@ namespace SMS_Utility
         {
             ConfigInfo.Modbus_Data ModbusDevice = new ConfigInfo.Modbus_Data();
             string szMsg;
-            int iMBName;
 
-            iMBName = lvMB.Items.Count;
             if (lvMB.Items.Count <= iModbusDeviceSize)
             {
                 // ModbusDevice.Type不存到device中, 取ModbusDevice的格式時, 可以由ModbusDevice.NameID來識別
