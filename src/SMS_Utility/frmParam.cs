@@ -121,25 +121,25 @@ namespace SMS_Utility
                 frmMain.M_SysInfo.cGPSTO = "";
                 frmMain.M_SysInfo.cCtrlTime = "";
             }
-            for (i = 0; i < 3; i++)
+            for (i = 0; i < Global.uiDIChSize; i++)
             {
                 frmMain.M_DIInfo[i].DIType = "";
                 frmMain.M_DIInfo[i].DITriggerTime = "";
                 frmMain.M_DIInfo[i].DIRecoveryTime = "";
 
-                for (j = 0; j < 3; j++)
+                for (j = 0; j < Global.uiDOChSize; j++)
                 {
                     frmMain.M_DIInfo[i].DOInfo[j].DOType = "";
                     frmMain.M_DIInfo[i].DOInfo[j].DOTime = "";
                 }
             }
-            for (i = 0; i < 8; i++)
+            for (i = 0; i < Global.uiAIChSize; i++)
             {
                 frmMain.M_AIInfo[i].HiValue = "";
                 frmMain.M_AIInfo[i].HiTriggerTime = "";
                 frmMain.M_AIInfo[i].HiRecoveryTime = "";
 
-                for (j = 0; j < 3; j++)
+                for (j = 0; j < Global.uiDOChSize; j++)
                 {
                     frmMain.M_AIInfo[i].HiDOInfo[j].DOType = "";
                     frmMain.M_AIInfo[i].HiDOInfo[j].DOTime = "";
@@ -149,7 +149,7 @@ namespace SMS_Utility
                 frmMain.M_AIInfo[i].LoTriggerTime = "";
                 frmMain.M_AIInfo[i].LoRecoveryTime = "";
 
-                for (j = 0; j < 3; j++)
+                for (j = 0; j < Global.uiDOChSize; j++)
                 {
                     frmMain.M_AIInfo[i].LoDOInfo[j].DOType = "";
                     frmMain.M_AIInfo[i].LoDOInfo[j].DOTime = "";
@@ -205,7 +205,7 @@ namespace SMS_Utility
 
             // Acts only on Modbus pages, and only for the device-choice row. That is row 1 on the
             // Add page and row 2 on a device page, where Update and Del come first.
-            if (frmParamVar.itvParent != 2)
+            if (frmParamVar.itvParent != (int)ParentNodeEnumeration.MODBUS_PARAM_INDEX)
                 return;
 
             if (!(frmParamVar.itvChild == -1 && dgvParam.CurrentRow.Index == 1) && !(frmParamVar.itvChild != -1 && dgvParam.CurrentRow.Index == 2))
@@ -391,7 +391,7 @@ namespace SMS_Utility
 
             switch (iParentIndex)
             {
-                case 0:
+                case (int)ParentNodeEnumeration.MAIN_PARAM_INDEX:
                     // Main Parameters
                     try
                     {
@@ -606,7 +606,7 @@ namespace SMS_Utility
                     }
                     break;
 
-                case 1:
+                case (int)ParentNodeEnumeration.LOCAL_IO_PARAM_INDEX:
                     // DIAIO Parameters
 
                     if (iChildIndex == -1)
@@ -673,7 +673,7 @@ namespace SMS_Utility
 
                 // Modbus rows are not synced by the timer; they reach ModbusDataList only through
                 // the Add and Update buttons.
-                case 2:
+                case (int)ParentNodeEnumeration.MODBUS_PARAM_INDEX:
                     //Modbus Parameters
                     break;
 
@@ -722,7 +722,7 @@ namespace SMS_Utility
 
             switch (iParentIndex)
             {
-                case 0:
+                case (int)ParentNodeEnumeration.MAIN_PARAM_INDEX:
                     // Main Parameters
                     dgvTable[0, j].Value = Global.szMainParam[i++];
                     dgvTable[2, j].Value = Global.szMainParam[i++];
@@ -901,7 +901,7 @@ namespace SMS_Utility
                     }
                     break;
 
-                case 1:
+                case (int)ParentNodeEnumeration.LOCAL_IO_PARAM_INDEX:
                     // DIAIO Parameters
 
                     if (iChildIndex == -1)
@@ -1094,7 +1094,7 @@ namespace SMS_Utility
                 // 1 the device choice, row 2 the user-defined name, row 3 the slave ID, and rows 4
                 // to 15 the counts, addresses, formats and types. Value cells stay empty until a
                 // device is chosen.
-                case 2:
+                case (int)ParentNodeEnumeration.MODBUS_PARAM_INDEX:
                     //Modbus Parameters
                     if (iChildIndex == -1)
                     {
@@ -1371,7 +1371,7 @@ namespace SMS_Utility
                 // Device status page: row 0 is the Update button and rows 1 to 3 are GPRS,
                 // Ethernet and SD. Then comes one row per Modbus device, labelled by the next
                 // pairs of szDeviceStatus.
-                case 3:
+                case (int)ParentNodeEnumeration.DEVICE_STATUS_INDEX:
                     // button Read
                     DataGridViewButtonCell UpdateStatusBtn = new DataGridViewButtonCell();
                     UpdateStatusBtn.Style.BackColor = Color.LightYellow;
@@ -1695,7 +1695,7 @@ namespace SMS_Utility
 
             #region DIAIO Parameter
 
-            for (i = 0; i < 3; i++)
+            for (i = 0; i < Global.uiDIChSize; i++)
             {
                 //取得DI Trigger
                 bRet &= Getting.getDITrigger(out args, i, out szx);
@@ -1704,7 +1704,7 @@ namespace SMS_Utility
                 MFrm.tspMainProgress.Value += 2;
             }
 
-            for (i = 0; i < 8; i++)
+            for (i = 0; i < Global.uiAIChSize; i++)
             {
                 //取得AI Trigger
                 bRet &= Getting.getAITrigger(out args, i, out szx);
@@ -3141,7 +3141,7 @@ namespace SMS_Utility
             #endregion
 
             #region DIAIO
-            for (i = 0; i < 3; i++)
+            for (i = 0; i < Global.uiDIChSize; i++)
             {
                 // DI Trigger Parameter
                 bRet = Setting.setDITrigger(EncodeDIAICmd((byte)i, 0), i, out szx);
@@ -3150,7 +3150,7 @@ namespace SMS_Utility
                 MFrm.tspMainProgress.Value += 1;
             }
 
-            for (i = 0; i < 8; i++)
+            for (i = 0; i < Global.uiAIChSize; i++)
             {
                 // AI Trigger Parameter
                 bRet = Setting.setAITrigger(EncodeDIAICmd((byte)i, 1), i, out szx);
@@ -3181,11 +3181,11 @@ namespace SMS_Utility
                 iRow = dgvParam.CurrentRow.Index;
                 switch (frmParamVar.itvParent)
                 {
-                    case 0:
+                    case (int)ParentNodeEnumeration.MAIN_PARAM_INDEX:
                         txtDetailMsg.Text = Global.szMainParam[1 + iRow * 2];
                         break;
 
-                    case 1:
+                    case (int)ParentNodeEnumeration.LOCAL_IO_PARAM_INDEX:
                         if (frmParamVar.itvChild != -1)
                         {
                             if (frmParamVar.itvChild >= 0 && frmParamVar.itvChild < 3)
@@ -3199,7 +3199,7 @@ namespace SMS_Utility
                         }
                         break;
 
-                    case 2:
+                    case (int)ParentNodeEnumeration.MODBUS_PARAM_INDEX:
                         txtDetailMsg.Text = (frmParamVar.itvChild == -1 ? Global.szModbusParam : Global.szModbusParamChild)[1 + iRow * 2];
 
                         if (frmParamVar.itvChild == -1)
@@ -3220,7 +3220,7 @@ namespace SMS_Utility
                         }
                         break;
 
-                    case 3:
+                    case (int)ParentNodeEnumeration.DEVICE_STATUS_INDEX:
                         txtDetailMsg.Text = Global.szDeviceStatus[1 + iRow * 2];
                         break;
 
@@ -3930,7 +3930,7 @@ namespace SMS_Utility
                     // The new node is named by the new entry's index: with two devices listed, the
                     // new one is entry 2 and its node is the prefix + "2".
                     szTmp = Global.szMBChildNodeName + (iModbusDevice).ToString();
-                    tvMember.Nodes[2].Nodes.Add(szTmp);
+                    tvMember.Nodes[(int)ParentNodeEnumeration.MODBUS_PARAM_INDEX].Nodes.Add(szTmp);
                 }
             }
             else if (frmParamVar.itvParent == (int)ParentNodeEnumeration.MODBUS_PARAM_INDEX && frmParamVar.itvChild != -1)
@@ -4373,7 +4373,7 @@ namespace SMS_Utility
                     ShowRightDGV();
                 }
             }
-            else if (frmParamVar.itvParent == 3 && e.RowIndex == (0) && e.ColumnIndex == (1))
+            else if (frmParamVar.itvParent == (int)ParentNodeEnumeration.DEVICE_STATUS_INDEX && e.RowIndex == (0) && e.ColumnIndex == (1))
             {
                 // The warning is shown once, until frmParam_Load resets the flag.
                 if (Global.bDeviceStatusFlag == 0)
@@ -4631,9 +4631,9 @@ namespace SMS_Utility
                 ModbusDataList.RemoveAt(i);
             }
 
-            for (i = (tvMember.Nodes[2].Nodes.Count - 1); i >= 0; i--)
+            for (i = (tvMember.Nodes[(int)ParentNodeEnumeration.MODBUS_PARAM_INDEX].Nodes.Count - 1); i >= 0; i--)
             {
-                tvMember.Nodes[2].Nodes.RemoveAt(i);
+                tvMember.Nodes[(int)ParentNodeEnumeration.MODBUS_PARAM_INDEX].Nodes.RemoveAt(i);
             }
         }
 
@@ -4761,7 +4761,7 @@ namespace SMS_Utility
                 frmMain.M_DIInfo[iChNoTmp].DIType = src[iTmp++];
                 frmMain.M_DIInfo[iChNoTmp].DITriggerTime = src[iTmp++];
                 frmMain.M_DIInfo[iChNoTmp].DIRecoveryTime = src[iTmp++];
-                for (j = 0; j < 3; j++)
+                for (j = 0; j < Global.uiDOChSize; j++)
                 {
                     frmMain.M_DIInfo[iChNoTmp].DOInfo[j].DOType = src[iTmp++];
                     frmMain.M_DIInfo[iChNoTmp].DOInfo[j].DOTime = src[iTmp++];
@@ -4784,7 +4784,7 @@ namespace SMS_Utility
                     frmMain.M_AIInfo[iChNoTmp].HiValue = src[iTmp++];
                     frmMain.M_AIInfo[iChNoTmp].HiTriggerTime = src[iTmp++];
                     frmMain.M_AIInfo[iChNoTmp].HiRecoveryTime = src[iTmp++];
-                    for (j = 0; j < 3; j++)
+                    for (j = 0; j < Global.uiDOChSize; j++)
                     {
                         frmMain.M_AIInfo[iChNoTmp].HiDOInfo[j].DOType = src[iTmp++];
                         frmMain.M_AIInfo[iChNoTmp].HiDOInfo[j].DOTime = src[iTmp++];
@@ -4792,7 +4792,7 @@ namespace SMS_Utility
                     frmMain.M_AIInfo[iChNoTmp].LoValue = src[iTmp++];
                     frmMain.M_AIInfo[iChNoTmp].LoTriggerTime = src[iTmp++];
                     frmMain.M_AIInfo[iChNoTmp].LoRecoveryTime = src[iTmp++];
-                    for (j = 0; j < 3; j++)
+                    for (j = 0; j < Global.uiDOChSize; j++)
                     {
                         frmMain.M_AIInfo[iChNoTmp].LoDOInfo[j].DOType = src[iTmp++];
                         frmMain.M_AIInfo[iChNoTmp].LoDOInfo[j].DOTime = src[iTmp++];
@@ -4824,7 +4824,7 @@ namespace SMS_Utility
 
             frmMain.M_DeviceStatus.GPRS = src[iTmp++];
             frmMain.M_DeviceStatus.Ethernet = src[iTmp++];
-            for (j = 0; j < 10; j++)
+            for (j = 0; j < Global.iModbusDeviceSize; j++)
             {
                 frmMain.M_DeviceStatus.MBDev[j] = src[iTmp++];
             }
@@ -4841,7 +4841,7 @@ namespace SMS_Utility
                     int ilvMBLen = ModbusDataList.Count - 1;
                     String szTemp;
                     szTemp = Global.szMBChildNodeName + (ilvMBLen).ToString();
-                    tvMember.Nodes[2].Nodes.Add(szTemp);
+                    tvMember.Nodes[(int)ParentNodeEnumeration.MODBUS_PARAM_INDEX].Nodes.Add(szTemp);
                 };
                 tvMember.Invoke(del);
             }
@@ -4850,7 +4850,7 @@ namespace SMS_Utility
                 int ilvMBLen = ModbusDataList.Count - 1;
                 String szTemp;
                 szTemp = Global.szMBChildNodeName + (ilvMBLen).ToString();
-                tvMember.Nodes[2].Nodes.Add(szTemp);
+                tvMember.Nodes[(int)ParentNodeEnumeration.MODBUS_PARAM_INDEX].Nodes.Add(szTemp);
             }
         }
 
