@@ -1,5 +1,3 @@
-using System.IO.Ports;
-using System.Windows.Forms;
 using System.Runtime.InteropServices;
 
 namespace ConfigInfo

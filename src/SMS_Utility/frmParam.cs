@@ -1555,7 +1555,7 @@ namespace SMS_Utility
             String szGetReply;
             String[] args;
 
-            int i = 0, j = 0;
+            int i = 0;
 
             // Progress starts at 10 and gains 42 from the main block, 4 for the count and list
             // clearing, 2 per device and 6 for the DI channels. With 3 devices it ends at 10 + 42
